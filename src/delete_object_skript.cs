@@ -1,0 +1,104 @@
+using UnityEngine;
+
+public class delete_object_skript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+
+		if (transform.parent.parent.parent!=null)  
+		{
+
+			if (transform.parent.parent.parent.name!="editacia") 
+			{
+				GetComponent<SpriteRenderer>().enabled = false;
+				GetComponent<CircleCollider2D>().enabled = false;
+			}
+			else 
+			{
+				GetComponent<SpriteRenderer>().enabled = true;
+				GetComponent<CircleCollider2D>().enabled = true;
+			}
+		}
+		gameObject.SetActive(false);
+	}
+
+	void OnMouseDown()
+	{
+	if (transform.parent.parent.parent!=null)  	
+	{
+	if (transform.parent.parent.parent.name=="menu") return;			
+	}
+
+		vymaz();
+
+
+
+	}
+
+
+
+public void vymaz()
+	{
+		Camera.main.GetComponent<drag_camera_skript>().zakaz_drag=true;
+
+		Camera.main.GetComponent<drag_camera_skript>().obdlznik.GetComponent<Collider>().enabled=false;
+		Transform wrapper= GameObject.Find("obdlznik2").transform;
+		Transform editacia= GameObject.Find("editacia").transform;
+		drag_camera_skript drag_camera_skript = Camera.main.GetComponent<drag_camera_skript>();
+		save_load save_load=editacia.GetComponent<save_load>();
+		foreach (Transform child in wrapper)
+		{
+
+			if (child.name.IndexOf("ikona")==-1 && child.name!="hero" && child.name!="obdlznik")
+				 {
+				 Destroy(child.gameObject);
+				} 
+				else if (child.name=="hero")
+				{
+					save_load.info_load_prid("some object can not be deleted");
+					LeanTween.cancel(wrapper.gameObject);
+		 Camera.main.GetComponent<drag_camera_skript>().zakaz_drag=false;
+				 	Camera.main.GetComponent<drag_camera_skript>().odznac_vsetko();
+	
+				}
+			
+				Camera.main.GetComponent<drag_camera_skript>().odprac_obdlznik();
+		}
+
+
+		for(int i = wrapper.childCount -1; i >=0 ; i--)
+		{
+			Transform child = wrapper.GetChild(i);
+			child.SetParent(editacia.transform, true);
+		}
+		Camera.main.GetComponent<drag_camera_skript>().enabled=true;
+
+		Camera.main.GetComponent<drag_camera_skript>().odznac_vsetko();
+		Camera.main.GetComponent<drag_camera_skript>().zakaz_drag=false;
+
+
+	}
+
+
+
+
+	void OnMouseUp()
+	{	
+		if (transform.parent.parent.parent!=null)  	
+	{
+	if (transform.parent.parent.parent.name=="menu") 
+	{
+		print("pustil som vytiahnuty.... "+name);
+		return;
+	}			
+	}
+
+		Camera.main.GetComponent<drag_camera_skript>().zakaz_drag=false;
+
+
+	}
+
+
+
+
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class max_linear_velocity : MonoBehaviour {
+
+    public float max;
+    Rigidbody rb;
+
+    // Use this for initialization
+    void Start () {
+        rb = GetComponent<Rigidbody>();
+    }
+	
+	// Update is called once per frame
+	void FixedUpdate () {
+
+        if(rb.velocity.magnitude > max)
+        {
+            rb.velocity = rb.velocity.normalized * max;
+        }
+		
+	}
+}
