@@ -453,6 +453,7 @@ public class move_controller_script : MonoBehaviour
             && cupenie == 0 && detektor_padu_skript.vyska_padu < detektor_padu_skript.vyska_faza1 && !spadnuty
              && !padanie && !vstavanie && !vysenie)
         {
+            proces_goto_idle = true; // set here so the block runs once; the delayed call below clears it
             naspatovnik = true;
             rb.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
             LeanTween.cancel(trans.gameObject);

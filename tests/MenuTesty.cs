@@ -1,8 +1,22 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class MenuTesty : Zaklad
 {
+	// M1: the splash scene hands over to the menu after 1 s.
+	[Fact]
+	public void M1_splash_nacita_menu_po_sekunde()
+	{
+		Sceny.Zaregistruj();
+		EngineHost.Spusti(Sceny.PrvaScena);
+		EngineHost.Bez(0.9f);
+		Assert.Equal("splash", SceneManager.GetActiveScene().name);
+		EngineHost.Bez(0.2f);
+		Assert.Equal("_menu", SceneManager.GetActiveScene().name);
+		Assert.NotNull(GameObject.Find("Canvas/levelky"));
+	}
+
 	// M2: progress saved by uloz_hru comes back from the prefs file on the next run, with totals.
 	[Fact]
 	public void M2_ulozeny_postup_sa_nacita_po_novom_spusteni()

@@ -17,7 +17,7 @@ public abstract class Zaklad : IDisposable
 		EngineHost.Spusti(null);
 	}
 
-	public void Dispose()
+	public virtual void Dispose()
 	{
 		if (Directory.Exists(priecinok)) Directory.Delete(priecinok, true);
 	}

@@ -1,0 +1,2 @@
+// placeholder
+public static class EditorScena { public static void Postav() { Sceny.Kamera(); } }
