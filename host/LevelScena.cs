@@ -1,7 +1,8 @@
 // The sample level, used for every levelNNN scene: the camera with the level manager, prvky with
 // six sub-levels side by side (the hero's outline, a border on each side, a flag), the ground, the
 // hero spawner and the hero prefab under Resources "panko", the controls and texts on Canvas, the
-// well-done and failed panels on hlavicka/Canvas, the stopwatch and the swipe detector.
+// well-done and failed panels on hlavicka/Canvas, the stopwatch and the swipe detector; the goal by
+// each flag, and in sub-level 1 a zoom box aimed at the first goal and an offset zoom box.
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
@@ -24,7 +25,9 @@ public static class LevelScena
 			Sceny.Obj("borderciatko" + n, prvky, new Vector3(20 * n - 5, 0, 0), typeof(SpriteRenderer));
 			if (n == 0) continue;
 			Sceny.Obj("panko_obrys0" + n, prvky, new Vector3(20 * (n - 1), 2, 0), typeof(SpriteRenderer));
-			Sceny.Obj("vlajka" + n, prvky, new Vector3(20 * n - 8, 1, 0), typeof(SpriteRenderer));
+			GameObject vlajka = Sceny.Obj("vlajka" + n, prvky, new Vector3(20 * n - 8, 1, 0), typeof(SpriteRenderer));
+			// the goal: ciel_skript makes its mesh collider a trigger and pushes its body
+			Sceny.Obj("ciel", vlajka.transform, typeof(Rigidbody), typeof(MeshCollider), typeof(ciel_skript)).GetComponent<ciel_skript>().oneskorenie = 1;
 		}
 		GameObject zem = Sceny.Obj("zem", null, new Vector3(55, -1.5f, 0), typeof(BoxCollider), typeof(SpriteRenderer));
 		zem.tag = "poda";
@@ -44,12 +47,21 @@ public static class LevelScena
 
 		Transform hlavicka = Sceny.Ui("Canvas", Sceny.Obj("hlavicka", null).transform, 0, 0, typeof(Canvas)).transform;
 		GameObject wd = Panel("well_done", hlavicka, game);
-		wd.AddComponent<well_done_skript>();
+		wd.AddComponent<well_done_skript>().limity = new[] { 30, 35, 40, 45, 50, 60 };
 		Panel("failed", hlavicka, game);
 
 		GameObject stopky = Sceny.Obj("stopky", null, new Vector3(0, 4, 0), typeof(stopky_skript));
 		Sceny.Obj("txt", stopky.transform, typeof(TextMeshPro)).GetComponent<TextMeshPro>().text = "0";
 		Sceny.Obj("swipe", null, typeof(SwipeManager));
+
+		// zoom boxes (triggers for the torso): zoom_box aims the camera at its sibling zoom_bod
+		Transform zoom = Sceny.Obj("zoomovac", null, new Vector3(8, 0, 0)).transform;
+		Sceny.Obj("zoom_box", zoom, typeof(BoxCollider), typeof(zoomovac_skript)).GetComponent<BoxCollider>().isTrigger = true;
+		Sceny.Obj("zoom_bod", zoom, new Vector3(4, 2, 0));
+		GameObject zo = Sceny.Obj("zoomovac_offsetu", null, new Vector3(3, 0, 0), typeof(BoxCollider), typeof(zoomovac_offsetu_skript));
+		zo.GetComponent<BoxCollider>().isTrigger = true;
+		zo.GetComponent<zoomovac_offsetu_skript>().new_offset = new Vector3(0, 2, 0);
+		zo.GetComponent<zoomovac_offsetu_skript>().new_zoom = 9;
 	}
 
 	// a panel below the screen, slid in by _game, with its menu button

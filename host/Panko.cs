@@ -1,5 +1,6 @@
 // The hero prefab "panko" as its prefab file holds it: ragdoll_panko (the body capsule with the move
-// controller) and its limbs tagged "koncatina", each hinged to the next one up the chain to the torso;
+// controller) and its limbs tagged "koncatina", each hinged to the next one up the chain to the torso
+// and thudding on the ground (kolizia_zvuk_hit_koncatina);
 // the animation rig animacia_panko, whose bones carry the limbs' names (HingeJointTarget copies
 // them); the hand joints for bars, the crawl helper cupacik, the guts (tagged "ud", hidden until
 // torn out), the fall detector, and head/gramec with every sound the hero's scripts play.
@@ -55,6 +56,9 @@ public static class Panko
 			go.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ;
 			go.GetComponent<typ_skript>().obr = Obrazky(meno);
 			Sceny.Obj(meno == "torso" ? "krv01" : "krv", go.transform, typeof(SpriteRenderer)).SetActive(false);
+			kolizia_zvuk_hit_koncatina hit = go.AddComponent<kolizia_zvuk_hit_koncatina>();
+			hit.tagy = new[] { "poda" };
+			hit.zvuky_string = new[] { "telo_hit01", "telo_hit02", "telo_hit03" };
 			if (k[1] == null) continue;
 
 			// the limb's bone, under the bone of the limb it hangs on

@@ -51,9 +51,9 @@ public class Prikazy
 				case "click": Ukazovatel(Objekt(a[1]), "click"); break;
 				case "enter": Ukazovatel(Objekt(a[1]), "enter"); break;
 				case "exit": Ukazovatel(Objekt(a[1]), "exit"); break;
-				case "down": EngineHost.Drz(KeyCode.Mouse0, true); Objekt(a[1]).SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver); break;
+				case "down": EngineHost.Drz(KeyCode.Mouse0, true); Mys(Objekt(a[1]), "OnMouseDown"); break;
 				case "drag": Objekt(a[1]).SendMessage("OnMouseDrag", SendMessageOptions.DontRequireReceiver); break;
-				case "up": EngineHost.Drz(KeyCode.Mouse0, false); Objekt(a[1]).SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver); break;
+				case "up": EngineHost.Drz(KeyCode.Mouse0, false); Mys(Objekt(a[1]), "OnMouseUp"); break;
 				case "touch":
 					EngineHost.Dotyk(Objekt(a[1]), Objekt(a[2]), a.Length > 3 ? Faza(a[3]) : "Enter", a.Length > 4 && a[4] == "trigger",
 						new Vector3(0, a.Length > 5 ? -F(a[5]) : 0, 0));
@@ -76,6 +76,13 @@ public class Prikazy
 		GameObject go = Najdi(cesta);
 		if (go == null) throw new ArgumentException("no object " + cesta);
 		return go;
+	}
+
+	// A press or release over an object: Unity sends it, and OnMouseOver in that frame too.
+	static void Mys(GameObject go, string sprava)
+	{
+		go.SendMessage(sprava, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnMouseOver", SendMessageOptions.DontRequireReceiver);
 	}
 
 	// What Unity's event system does for a pointer over a UI object.

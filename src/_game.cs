@@ -57,11 +57,12 @@ public class _game : MonoBehaviour
 
 		int lev = _menu.hrana_levelka;
 
+		// The grid opens on the page of a newly opened level that starts a page of 7, else on the
+		// page last shown.
+		_menu.prave_odomknuta_nova_strana = lev == _menu.levelka && lev % 7 == 0;
 		if (lev == _menu.levelka)
 		{
 			_menu.levelka = lev + 1;
-			// The new level is the first of a page of 7: the grid opens on that page.
-			_menu.prave_odomknuta_nova_strana = (_menu.levelka - 1) % 7 == 0;
 		}
 
 		char[] h = _menu.pole_hviezdy[lev - 1].ToCharArray();

@@ -80,7 +80,7 @@ public class dotyk_drtenie2 : MonoBehaviour
         {
             if (item != null)
             {
-                if (item.bounds.Contains(detektor_drtenia1))
+                if (item.bounds.Contains(kapsla.transform.TransformPoint(detektor_drtenia1)))
                 {
                     doslo_k_drteniu = true;
                 }                

@@ -1,7 +1,7 @@
 /*
  * Deals damage on contact. When a ragdoll limb hits this hazard fast enough, its napatie_skript
  * life is lowered by ubytok_zivota. If the limb has no such script, torso_zivot on the move
- * controller is set instead. The hit part can also be flung away from the hazard, and the
+ * controller is lowered instead. The hit part can also be flung away from the hazard, and the
  * character made to fall.
  */
 using UnityEngine;
@@ -45,7 +45,7 @@ public class kolizia_ubytok_zivota : MonoBehaviour
                 }
                 else
                 {
-                    mcs.torso_zivot= - ubytok_zivota;
+                    mcs.torso_zivot-= ubytok_zivota;
                 }
                 if (odhod_pri_dotyku==true)
                 {
@@ -58,9 +58,9 @@ public class kolizia_ubytok_zivota : MonoBehaviour
             }
         }
 
-        // This block runs after the first one and has no speed gate. So a flung koncatina ends
-        // with speed 60, not 20, and parts tagged ud are flung too.
-        if (collision.gameObject.tag=="koncatina" || collision.gameObject.tag=="ud")
+        // This block runs after the first one and has no speed gate: parts tagged ud are flung
+        // at 60.
+        if (collision.gameObject.tag=="ud")
         {
             if (odhod_pri_dotyku == true)
             {

@@ -48,6 +48,7 @@ namespace UnityEngine
 			SceneManager.Vynuluj();
 			Application.Vynuluj();
 			Chyby.Clear();
+			Physics.ignorovane.Clear();
 			if (prvaScena != null) Svet.NacitajScenu(prvaScena);
 		}
 
