@@ -15,7 +15,9 @@ public abstract class MenuZaklad : Zaklad
 		_menu.prave_odomknuta_nova_strana = false;
 		_menu.naposledy_ukazana_strana = 0;
 		_moje.ukaz_log_txt = false;
-		// The store is asked again, as on a new start of the game.
+		// The store and the ads are asked again, as on a new start of the game.
+		admobdemo.banner = null;
+		admobdemo.reklama = admobdemo.rewarded = null;
 		typeof(Purchaser).GetField("m_StoreController", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Application.logMessageReceived += Zapis;
 	}
