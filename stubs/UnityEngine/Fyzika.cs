@@ -16,8 +16,6 @@ namespace UnityEngine
 		FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126
 	}
 
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
-	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic, ContinuousSpeculative }
 
 	public class Rigidbody : Component
 	{
@@ -29,10 +27,7 @@ namespace UnityEngine
 		public float maxAngularVelocity = 7f;
 		public bool useGravity = true;
 		public bool isKinematic;
-		public bool freezeRotation;
 		public RigidbodyConstraints constraints;
-		public RigidbodyInterpolation interpolation;
-		public CollisionDetectionMode collisionDetectionMode;
 		public Vector3 centerOfMass;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
@@ -64,11 +59,7 @@ namespace UnityEngine
 			AddForce(f, m);
 			AddTorque(Vector3.Cross(p - worldCenterOfMass, f), m);
 		}
-		public void MovePosition(Vector3 p) { position = p; }
-		public void MoveRotation(Quaternion q) { rotation = q; }
 		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
-		public void WakeUp() { }
-		public bool IsSleeping() { return false; }
 	}
 
 	public enum PhysicMaterialCombine { Average, Multiply, Minimum, Maximum }
@@ -79,7 +70,6 @@ namespace UnityEngine
 	{
 		static readonly string[] mena = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "bike" };
 		public static int NameToLayer(string n) { return Array.IndexOf(mena, n); }
-		public static string LayerToName(int i) { return i >= 0 && i < mena.Length ? mena[i] : ""; }
 	}
 
 	public class Collider : Component
@@ -102,7 +92,6 @@ namespace UnityEngine
 				return b;
 			}
 		}
-		public Vector3 ClosestPoint(Vector3 p) { Bounds b = bounds; return new Vector3(Mathf.Clamp(p.x, b.min.x, b.max.x), Mathf.Clamp(p.y, b.min.y, b.max.y), Mathf.Clamp(p.z, b.min.z, b.max.z)); }
 	}
 
 	public class BoxCollider : Collider
@@ -183,7 +172,6 @@ namespace UnityEngine
 
 	public struct JointSpring { public float spring; public float damper; public float targetPosition; }
 	public struct JointLimits { public float min; public float max; public float bounciness; public float bounceMinVelocity; public float contactDistance; }
-	public struct JointMotor { public float targetVelocity; public float force; public bool freeSpin; }
 	public struct SoftJointLimit { public float limit; public float bounciness; public float contactDistance; }
 	public struct SoftJointLimitSpring { public float spring; public float damper; }
 	public struct JointDrive { public float positionSpring; public float positionDamper; public float maximumForce; }
@@ -193,18 +181,10 @@ namespace UnityEngine
 	public class Joint : Component
 	{
 		public Rigidbody connectedBody;
-		public Vector3 anchor;
-		public Vector3 connectedAnchor;
 		public Vector3 axis = Vector3.right;
 		public bool autoConfigureConnectedAnchor = true;
 		public float breakForce = float.PositiveInfinity;
 		public float breakTorque = float.PositiveInfinity;
-		public bool enableCollision;
-		public bool enablePreprocessing = true;
-		public float massScale = 1f;
-		public float connectedMassScale = 1f;
-		public Vector3 currentForce { get { return Vector3.zero; } }
-		public Vector3 currentTorque { get { return Vector3.zero; } }
 	}
 
 	public class HingeJoint : Joint
@@ -213,8 +193,6 @@ namespace UnityEngine
 		public JointSpring spring;
 		public bool useLimits;
 		public JointLimits limits;
-		public bool useMotor;
-		public JointMotor motor;
 		// The angle of this body against the connected one round the joint's axis (z here).
 		public float angle
 		{
@@ -249,7 +227,6 @@ namespace UnityEngine
 		internal Collider tento, iny;
 		public Vector3 point { get { return bod; } }
 		public Vector3 normal { get { return normala; } }
-		public Collider thisCollider { get { return tento; } }
 		public Collider otherCollider { get { return iny; } }
 	}
 
@@ -264,10 +241,7 @@ namespace UnityEngine
 		public Transform transform { get { return druhy != null ? druhy.transform : null; } }
 		public Rigidbody rigidbody { get { return druhy != null ? druhy.attachedRigidbody : null; } }
 		public Vector3 relativeVelocity { get { return rychlost; } }
-		public Vector3 impulse { get { return rychlost * (rigidbody != null ? rigidbody.mass : 1f); } }
 		public ContactPoint[] contacts { get { return body; } }
-		public int contactCount { get { return body.Length; } }
-		public ContactPoint GetContact(int i) { return body[i]; }
 	}
 
 	public struct RaycastHit

@@ -27,7 +27,6 @@ namespace UnityEngine
 			set { Component c = this as Component; if (c != null && (object)c.gameObject != null) c.gameObject.name = value; else meno = value; }
 		}
 
-		public int GetInstanceID() { return id; }
 
 		public static bool operator ==(Object a, Object b)
 		{
@@ -43,7 +42,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object o) { Svet.Znic(o, 0); }
 		public static void Destroy(Object o, float t) { Svet.Znic(o, t); }
-		public static void DestroyImmediate(Object o) { Svet.ZnicHned(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
@@ -165,7 +163,6 @@ namespace UnityEngine
 			foreach (GameObject go in Svet.Objekty()) if (go.activeInHierarchy && Transform.SediCesta(go.tr, name)) return go;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag) { GameObject[] v = FindGameObjectsWithTag(tag); return v.Length > 0 ? v[0] : null; }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
@@ -214,9 +211,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) { return Svet.SpustiKorutinu(this, routine); }
 		public void StopCoroutine(Coroutine c) { Svet.ZastavKorutiny(this, c, null); }
 		public void StopCoroutine(IEnumerator e) { Svet.ZastavKorutiny(this, null, e); }
-		public void StopAllCoroutines() { Svet.ZastavKorutiny(this, null, null); }
 		public void Invoke(string methodName, float time) { Svet.Naplanuj(this, methodName, time, -1); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Svet.Naplanuj(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Svet.ZrusPlan(this, null); }
 		public void CancelInvoke(string methodName) { Svet.ZrusPlan(this, methodName); }
 	}
@@ -255,10 +250,7 @@ namespace UnityEngine
 		public Transform root { get { Transform t = this; while (t.rodic != null) t = t.rodic; return t; } }
 		public int childCount { get { return deti.Count; } }
 		public Transform GetChild(int i) { return deti[i]; }
-		public int GetSiblingIndex() { return rodic == null ? 0 : rodic.deti.IndexOf(this); }
 		public void SetSiblingIndex(int i) { if (rodic == null) return; rodic.deti.Remove(this); rodic.deti.Insert(Math.Min(Math.Max(i, 0), rodic.deti.Count), this); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.rodic) if (t == p) return true; return false; }
 		public IEnumerator GetEnumerator() { return deti.ToArray().GetEnumerator(); }
 
@@ -291,8 +283,6 @@ namespace UnityEngine
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public Vector3 TransformVector(Vector3 v) { return TransformPoint(v) - TransformPoint(Vector3.zero); }
-		public Vector3 InverseTransformVector(Vector3 v) { return InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero); }
 
 		public void Translate(Vector3 v) { Translate(v, Space.Self); }
 		public void Translate(Vector3 v, Space s) { position += s == Space.Self ? TransformDirection(v) : v; }
@@ -305,15 +295,8 @@ namespace UnityEngine
 		}
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 axis, float angle) { lr = lr * Quaternion.AngleAxis(angle, axis); }
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
 		public void LookAt(Vector3 target) { Vector3 d = target - position; if (d.sqrMagnitude > 0) rotation = Quaternion.LookRotation(d); }
 		public void LookAt(Transform target) { LookAt(target.position); }
-		public void DetachChildren() { foreach (Transform d in deti.ToArray()) d.SetParent(null); }
 
 		public Transform Find(string path)
 		{
@@ -327,7 +310,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) { return Find(path); }
 
 		// "a/b" matches b whose parent is a; a leading "/" ties the first name to a root.
 		internal static bool SediCesta(Transform t, string path)
@@ -348,18 +330,8 @@ namespace UnityEngine
 		public Vector2 anchorMin, anchorMax, pivot = new Vector2(0.5f, 0.5f);
 		public Vector2 sizeDelta = new Vector2(100, 100);
 		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-		public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
-		public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
 	}
 
-	public struct Rect
-	{
-		public float x, y, width, height;
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public Vector2 center { get { return new Vector2(x + width / 2, y + height / 2); } }
-		public Vector2 size { get { return new Vector2(width, height); } }
-		public bool Contains(Vector2 p) { return p.x >= x && p.x < x + width && p.y >= y && p.y < y + height; }
-	}
 
 	public class YieldInstruction { }
 	public sealed class Coroutine : YieldInstruction { internal bool hotovo; }

@@ -37,7 +37,6 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> drzane = new HashSet<KeyCode>(), dole = new HashSet<KeyCode>(), hore = new HashSet<KeyCode>(), pustit = new HashSet<KeyCode>();
 		internal static readonly Dictionary<string, float> osi = new Dictionary<string, float>();
 		public static Vector3 mousePosition { get; internal set; }
-		public static int touchCount { get { return 0; } }
 
 		internal static void Stlac(KeyCode k, bool drz)
 		{
@@ -60,8 +59,6 @@ namespace UnityEngine
 		public static bool GetKey(string k) { return GetKey(Kod(k)); }
 		public static bool GetKeyDown(string k) { return GetKeyDown(Kod(k)); }
 		public static bool GetKeyUp(string k) { return GetKeyUp(Kod(k)); }
-		public static bool anyKey { get { return drzane.Count > 0; } }
-		public static bool anyKeyDown { get { return dole.Count > 0; } }
 		public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonUp(int b) { return GetKeyUp(KeyCode.Mouse0 + b); }
@@ -91,7 +88,6 @@ namespace UnityEngine
 	{
 		public static void Log(object m) { Zapis(m == null ? "Null" : m.ToString(), LogType.Log); }
 		public static void Log(object m, Object kontext) { Log(m); }
-		public static void LogWarning(object m) { Zapis(m == null ? "Null" : m.ToString(), LogType.Warning); }
 		public static void LogError(object m) { Zapis(m == null ? "Null" : m.ToString(), LogType.Error); }
 		public static void LogException(Exception e) { EngineHost.Chyby.Add(e); Zapis(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace, LogType.Exception); }
 		public static void DrawLine(Vector3 a, Vector3 b) { }
@@ -114,9 +110,6 @@ namespace UnityEngine
 		internal static void Oznam(string s, LogType t) { if (logMessageReceived != null) logMessageReceived(s, "", t); }
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return false; } }
-		public static int targetFrameRate { get; set; } = -1;
 		internal static bool ukoncena;
 		public static void Quit() { ukoncena = true; }
 		internal static void Vynuluj() { ukoncena = false; }
@@ -186,7 +179,6 @@ namespace UnityEngine
 		public static string GetString(string k) { return GetString(k, ""); }
 		public static string GetString(string k, string d) { object v; return D.TryGetValue(k, out v) && v is string ? (string)v : d; }
 		public static bool HasKey(string k) { return D.ContainsKey(k); }
-		public static void DeleteKey(string k) { D.Remove(k); }
 		public static void DeleteAll() { D.Clear(); }
 
 		public static void Save()
@@ -230,33 +222,23 @@ namespace UnityEngine
 	}
 
 	public enum CursorMode { Auto, ForceSoftware }
-	public enum CursorLockMode { None, Locked, Confined }
 
 	public static class Cursor
 	{
 		static Texture2D textura;
 		public static bool visible { get; set; } = true;
-		public static CursorLockMode lockState { get; set; }
 		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode mode) { textura = texture; }
 	}
 
-	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
 
 	// An orthographic camera looking along +z; the screen maps onto its view rectangle.
 	public class Camera : Behaviour
 	{
 		public bool orthographic = true;
 		public float orthographicSize = 5f;
-		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 		public float depth;
-		public int cullingMask = -1;
-		public Color backgroundColor;
-		public CameraClearFlags clearFlags;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
 
 		public static Camera main
 		{
@@ -285,7 +267,6 @@ namespace UnityEngine
 			return new Vector3((l.x / (2 * h * aspect) + 0.5f) * Screen.width, (l.y / (2 * h) + 0.5f) * Screen.height, l.z);
 		}
 		public Vector3 ScreenToViewportPoint(Vector3 s) { return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
-		public Vector3 WorldToViewportPoint(Vector3 w) { return ScreenToViewportPoint(WorldToScreenPoint(w)); }
 		public Ray ScreenPointToRay(Vector3 s) { return new Ray(ScreenToWorldPoint(new Vector3(s.x, s.y, nearClipPlane)), transform.forward); }
 	}
 
@@ -295,7 +276,6 @@ namespace UnityEngine
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
 		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 		public event Action<AsyncOperation> completed;
 		internal void Hotovo() { isDone = true; progress = 1; if (completed != null) completed(this); }
 	}
@@ -310,15 +290,6 @@ namespace UnityEngine.SceneManagement
 		readonly string meno;
 		internal Scene(string meno) { this.meno = meno; }
 		public string name { get { return meno; } }
-		public bool isLoaded { get { return meno != null; } }
-		public bool IsValid() { return meno != null; }
-		public int buildIndex { get { return -1; } }
-		public GameObject[] GetRootGameObjects()
-		{
-			List<GameObject> v = new List<GameObject>();
-			foreach (GameObject go in Svet.Objekty()) if (go.transform.parent == null && go.scena == meno) v.Add(go);
-			return v.ToArray();
-		}
 	}
 
 	public static class SceneManager
@@ -330,7 +301,6 @@ namespace UnityEngine.SceneManagement
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
 		public static Scene GetActiveScene() { return new Scene(aktivna); }
-		public static int sceneCount { get { return 1; } }
 
 		// As in Unity, the load completes at the end of the frame.
 		public static void LoadScene(string name) { LoadScene(name, LoadSceneMode.Single); }

@@ -47,7 +47,6 @@ namespace UnityEngine.EventSystems
 		public Vector2 position;
 		public PointerButton button;
 		public GameObject pointerEnter;
-		public int clickCount = 1;
 	}
 
 	public interface IEventSystemHandler { }
@@ -72,13 +71,11 @@ namespace UnityEngine.UI
 	public class Graphic : UIBehaviour
 	{
 		public Color color = Color.white;
-		public bool raycastTarget = true;
 	}
 
 	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1f;
 	}
 
 	public class Text : Graphic

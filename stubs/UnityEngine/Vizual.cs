@@ -18,11 +18,8 @@ namespace UnityEngine
 		public Shader shader;
 		public Texture mainTexture;
 		public int renderQueue = 2000;
-		readonly Dictionary<string, Color> farby = new Dictionary<string, Color>();
 		public Material(Shader s) { shader = s; }
-		public Material(Material m) { name = m.name; color = m.color; shader = m.shader; mainTexture = m.mainTexture; renderQueue = m.renderQueue; foreach (var p in m.farby) farby[p.Key] = p.Value; }
-		public void SetColor(string n, Color c) { if (n == "_Color") color = c; else farby[n] = c; }
-		public Color GetColor(string n) { Color c; return n == "_Color" ? color : farby.TryGetValue(n, out c) ? c : Color.clear; }
+		public Material(Material m) { name = m.name; color = m.color; shader = m.shader; mainTexture = m.mainTexture; renderQueue = m.renderQueue; }
 	}
 
 	public class Renderer : Component
@@ -40,20 +37,15 @@ namespace UnityEngine
 			get { if (vlastny == null) { vlastny = zdielany != null ? new Material(zdielany) : new Material((Shader)null); zdielany = vlastny; } return vlastny; }
 			set { vlastny = zdielany = value; }
 		}
-		public Material[] sharedMaterials { get { return zdielany == null ? new Material[0] : new[] { zdielany }; } set { zdielany = value.Length > 0 ? value[0] : null; vlastne = value; } }
 		public Material[] materials { get { if (vlastne == null) vlastne = new[] { material }; return vlastne; } set { vlastne = value; if (value.Length > 0) material = value[0]; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 
-	public enum SpriteMaskInteraction { None, VisibleInsideMask, VisibleOutsideMask }
 
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
-		public SpriteMaskInteraction maskInteraction;
 		public Vector2 size = Vector2.one;
 	}
 
@@ -64,20 +56,14 @@ namespace UnityEngine
 	{
 		Vector3[] body = new Vector3[2];
 		public bool useWorldSpace = true;
-		public float startWidth = 1, endWidth = 1, widthMultiplier = 1;
-		public Color startColor = Color.white, endColor = Color.white;
 		public int positionCount { get { return body.Length; } set { Array.Resize(ref body, value); } }
 		public void SetPosition(int i, Vector3 p) { body[i] = p; }
 		public Vector3 GetPosition(int i) { return body[i]; }
 		public void SetPositions(Vector3[] p) { if (p.Length > body.Length) Array.Resize(ref body, p.Length); Array.Copy(p, body, p.Length); }
-		public int GetPositions(Vector3[] p) { int n = Math.Min(p.Length, body.Length); Array.Copy(body, p, n); return n; }
 	}
 
 	public class Mesh : Object
 	{
-		public Vector3[] vertices = new Vector3[0];
-		public int[] triangles = new int[0];
-		public Color[] colors = new Color[0];
 	}
 	public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
 
@@ -92,14 +78,10 @@ namespace UnityEngine
 		public bool mute;
 		public bool playOnAwake = true;
 		public float time;
-		public float spatialBlend;
 		public bool isPlaying { get; private set; }
 		public void Play() { time = 0; isPlaying = true; }
 		public void Play(ulong delay) { Play(); }
-		public void PlayDelayed(float d) { Play(); }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void UnPause() { isPlaying = true; }
 		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
 		public void PlayOneShot(AudioClip c, float v) { pocetJednorazovych++; isPlaying = true; }
 		public int pocetJednorazovych { get; private set; }
@@ -113,22 +95,18 @@ namespace UnityEngine
 		public float normalizedTime { get { return cas; } }
 		public float length { get { return 1f; } }
 		public int fullPathHash { get { return meno == null ? 0 : meno.GetHashCode(); } }
-		public int shortNameHash { get { return fullPathHash; } }
 	}
 
 	public class Animator : Behaviour
 	{
 		public float speed = 1f;
-		public bool applyRootMotion;
 		string stav, dalsi;
 		float odStavu;
 		readonly HashSet<string> spustace = new HashSet<string>();
 		readonly Dictionary<string, float> cisla = new Dictionary<string, float>();
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public void Play(string state) { Play(state, 0, 0); }
 		public void Play(string state, int layer) { Play(state, layer, 0); }
 		public void Play(string state, int layer, float normalizedTime) { stav = state; dalsi = null; odStavu = normalizedTime; }
-		public void CrossFade(string state, float t) { Play(state); }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { meno = stav, cas = odStavu }; }
 		public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) { return new AnimatorStateInfo { meno = dalsi }; }
 		public bool IsInTransition(int layer) { return dalsi != null; }
@@ -137,10 +115,6 @@ namespace UnityEngine
 		public bool MaSpustac(string n) { return spustace.Contains(n); }
 		public void SetFloat(string n, float v) { cisla[n] = v; }
 		public float GetFloat(string n) { float v; return cisla.TryGetValue(n, out v) ? v : 0; }
-		public void SetInteger(string n, int v) { cisla[n] = v; }
-		public int GetInteger(string n) { return (int)GetFloat(n); }
-		public void SetBool(string n, bool v) { bools[n] = v; }
-		public bool GetBool(string n) { bool v; return bools.TryGetValue(n, out v) && v; }
 	}
 
 	public class Animation : Behaviour
@@ -151,20 +125,17 @@ namespace UnityEngine
 		public bool Play() { isPlaying = true; prehrava = clip != null ? clip.name : null; return true; }
 		public bool Play(string n) { isPlaying = true; prehrava = n; return true; }
 		public void Stop() { isPlaying = false; }
-		public bool IsPlaying(string n) { return isPlaying && prehrava == n; }
 	}
 	public class AnimationClip : Object { public float length = 1f; }
 
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
-		public bool isStopped { get { return !isPlaying; } }
 		public void Play() { isPlaying = true; }
 		public void Play(bool withChildren) { Play(); }
 		public void Stop() { isPlaying = false; }
 		public void Stop(bool withChildren) { Stop(); }
 		public void Clear() { }
-		public void Emit(int n) { }
 	}
 }
 
