@@ -38,7 +38,7 @@ public static class LevelScena
 		Sceny.Zvuky(canvas, "button_over", "button_click");
 		Transform ovl = Sceny.Ui("ovladanie", canvas, 0, 0, typeof(_ovladanie)).transform;
 		Transform pose = Sceny.Ui("pose_btn", ovl, 800, -400, typeof(Image)).transform;
-		Sceny.Ui("vypln", Sceny.Ui("obr", pose, 0, 0, typeof(Image)).transform, 0, 0, typeof(Image));
+		Sceny.Ui("vypln", Sceny.Ui("obr", pose, 0, 0, typeof(Image)).transform, 0, 0, typeof(Image)).GetComponent<Image>().color = new Color(1, 1, 1, 0);
 		Sceny.Obj("particles_pose", pose, typeof(ParticleSystem));
 		Transform info = Sceny.Ui("info_menu", canvas, 0, 300).transform;
 		Sceny.Text("ulohy1_txt", info, "");
@@ -62,6 +62,7 @@ public static class LevelScena
 		zo.GetComponent<BoxCollider>().isTrigger = true;
 		zo.GetComponent<zoomovac_offsetu_skript>().new_offset = new Vector3(0, 2, 0);
 		zo.GetComponent<zoomovac_offsetu_skript>().new_zoom = 9;
+		Jazdy.Postav();
 	}
 
 	// a panel below the screen, slid in by _game, with its menu button

@@ -6,7 +6,7 @@ using TMPro;
 
 public class bike_skript : MonoBehaviour
 {
-    private float zivot_head_zaloha; //pamati si zivot hlavy z predchadzajuceho framu
+    private float zivot_head_zaloha = 100; //pamati si zivot hlavy z predchadzajuceho framu
     private GameObject panko;
     private Rigidbody ragdoll_panko; //referencia na ragdoll rigidbody
     private GameObject kostra;

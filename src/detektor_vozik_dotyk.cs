@@ -51,6 +51,7 @@ public class detektor_vozik_dotyk : MonoBehaviour
                 torso.AddForce(new Vector3(rozdiel * 140, 0, 0));
                 rozdiel = transform.position.x - back_foot_r.position.x;
                 back_foot_r.AddForce(new Vector3(rozdiel * 80, 0, 0));
+                rozdiel = transform.position.x - front_foot_r.position.x;
                 front_foot_r.AddForce(new Vector3(rozdiel * 80, 0, 0));
                 
             }

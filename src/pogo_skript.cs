@@ -412,6 +412,7 @@ public class pogo_skript : MonoBehaviour
 		{
 			rotacia += 360;
 		}
+		uhol_bike = rotacia;
 
 		//ked zivot panda = 0 tak cupnem
 		if (obsadeny && mc.torso_zivot <= 0)
