@@ -58,7 +58,7 @@ public class Prikazy
 					EngineHost.Dotyk(Objekt(a[1]), Objekt(a[2]), a.Length > 3 ? Faza(a[3]) : "Enter", a.Length > 4 && a[4] == "trigger",
 						new Vector3(0, a.Length > 5 ? -F(a[5]) : 0, 0));
 					break;
-				case "show": von.WriteLine(Ukaz(Objekt(a[1]))); break;
+				case "show": von.WriteLine(Ukaz(Objekt(riadok.Trim().Substring(5).Trim()))); break;
 				default: von.WriteLine("? " + riadok); break;
 			}
 		}
