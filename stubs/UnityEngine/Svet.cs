@@ -362,7 +362,6 @@ namespace UnityEngine
 				if (d.znicene) continue;
 				GameObject dn = KlonujStrom(d.gameObject, mapa);
 				dn.tr.rodic = n.tr; n.tr.deti.Add(dn.tr);
-				objekty.Remove(dn); objekty.Add(dn);
 			}
 			return n;
 		}
