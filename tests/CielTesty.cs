@@ -8,11 +8,8 @@ using UnityEngine.UI;
 using Xunit;
 
 // L11 (goal, progress, timer, hint), the menu buttons back to the grid, and L12 (camera, zoom boxes).
-public class CielTesty : Zaklad
+public class CielTesty : LevelZaklad
 {
-	static readonly List<string> log = new List<string>();
-	static CielTesty() { Application.logMessageReceived += (s, st, t) => log.Add(s); }
-
 	// the level that a level button starts, with this save's reached level and stars
 	static void Spust(int lev, int levelka = 1, string hviezdy = "000", System.Action uprav = null)
 	{
@@ -34,7 +31,6 @@ public class CielTesty : Zaklad
 		log.Clear();
 	}
 
-	static GameObject O(string cesta) { return Prikazy.Najdi(cesta); }
 	static GameObject Torso() { return O("panko/ragdoll_panko/torso"); }
 	static _game Game() { return Camera.main.GetComponent<_game>(); }
 	static Awesome2DCamera Kam() { return Camera.main.GetComponent<Awesome2DCamera>(); }

@@ -5,32 +5,17 @@ using Xunit;
 
 // L9, L10: the rides, the elevator, the wagon and the bike barrier in the level scenes, driven
 // through the controls and contacts.
-public class JazdyTesty : Zaklad
+public class JazdyTesty : LevelZaklad
 {
-	static readonly List<string> log = new List<string>();
-	static JazdyTesty() { Application.logMessageReceived += (s, st, t) => log.Add(s); }
-
-	move_controller_script mc;
 	GameObject jazda;
 
 	// the stage's scene with its ride (1 bike, 2 pogo, 3 segway, 4 cart), the hero at the sub-level's start
-	void Spust(int stage, int podlevelka = 1)
+	void Spust_jazdu(int stage, int podlevelka = 1)
 	{
-		Sceny.Zaregistruj();
-		_menu.hrana_levelka = 7 * (stage - 1) + podlevelka;
-		_menu.typ = 1;
-		_menu.whole_stage_level = 0;
-		move_controller_script.proces_goto_idle = false;
-		detektor_padu_skript.poloha_dotyk = 0;
-		log.Clear();
-		EngineHost.Spusti("level" + stage.ToString("000"));
-		EngineHost.Krok();
-		mc = Cast("").GetComponent<move_controller_script>();
+		Spust(7 * (stage - 1) + podlevelka);
 		jazda = O(new[] { "bike", "pogo", "segway", "cart" }[stage - 1]);
 	}
 
-	static GameObject O(string cesta) { return Prikazy.Najdi(cesta); }
-	static GameObject Cast(string meno) { return O("panko/ragdoll_panko" + (meno == "" ? "" : "/" + meno)); }
 	GameObject J(string cesta) { return jazda.transform.Find(cesta).gameObject; }
 	AudioSource Zvuk(string meno) { return J("kostra/gramec/" + meno).GetComponent<AudioSource>(); }
 	Rigidbody Rb(string cesta) { return J(cesta).GetComponent<Rigidbody>(); }
@@ -78,7 +63,7 @@ public class JazdyTesty : Zaklad
 	[Fact]
 	public void L9_bicykel_vyzva_nasadnutie_jazda_vysadnutie()
 	{
-		Spust(1);
+		Spust_jazdu(1);
 		Assert.True(Zvuk("bike").mute);
 		Pri();
 		EngineHost.Bez(1);
@@ -125,7 +110,7 @@ public class JazdyTesty : Zaklad
 	[Fact]
 	public void L9_pogo_skok_so_zvukmi_a_kamerou()
 	{
-		Spust(2);
+		Spust_jazdu(2);
 		Nasadni();
 		Assert.True(Obsadeny() && mc.nutene_move);
 		EngineHost.Bez(1.5f);
@@ -166,7 +151,7 @@ public class JazdyTesty : Zaklad
 	[Fact]
 	public void L9_segway_jazda_skok_a_zvuk_podla_rychlosti()
 	{
-		Spust(3);
+		Spust_jazdu(3);
 		Nasadni();
 		Assert.True(Obsadeny());
 		Assert.Equal(new Vector2(0, -0.15f), Camera.main.GetComponent<Awesome2DCamera>().bike_vec);
@@ -195,7 +180,7 @@ public class JazdyTesty : Zaklad
 	[Fact]
 	public void L9_vozik_jazda_a_zhodenie_hlavou()
 	{
-		Spust(4);
+		Spust_jazdu(4);
 		Nasadni();
 		Drz(KeyCode.RightArrow, 0.1f);
 		Assert.Equal(-20f, Rb("koleso01").angularVelocity.z, 3);
@@ -215,7 +200,7 @@ public class JazdyTesty : Zaklad
 	[InlineData("injured", "major injury!")]
 	public void L9_nasadnutie_zablokovane_rozbite_zmrzacene(string pricina, string napoveda)
 	{
-		Spust(4);
+		Spust_jazdu(4);
 		EngineHost.Bez(2);
 		Pri();
 		if (pricina == "destroyed") Natiahni("koleso01", 1.7f);
@@ -242,7 +227,7 @@ public class JazdyTesty : Zaklad
 	[InlineData("uder")]
 	public void L9_bicykel_vysadnutie(string pricina)
 	{
-		Spust(1);
+		Spust_jazdu(1);
 		Nasadni();
 		Assert.True(Obsadeny());
 		if (pricina == "smrt") mc.torso_zivot = 0;
@@ -265,7 +250,7 @@ public class JazdyTesty : Zaklad
 	[InlineData(4, 10f, 1.6f)]
 	public void L9_odtrhnutie_pri_natiahnuti(int stage, float sedlo, float koleso)
 	{
-		Spust(stage);
+		Spust_jazdu(stage);
 		EngineHost.Bez(1);
 		Nasadni();
 		EngineHost.Bez(1.2f);
@@ -284,7 +269,7 @@ public class JazdyTesty : Zaklad
 	[Fact]
 	public void L9_hrdina_pri_bicykli_na_zaciatku_hned_nasadne()
 	{
-		Spust(1, 4);
+		Spust_jazdu(1, 4);
 		EngineHost.Krok();
 		Assert.True(Obsadeny() && mc.bike);
 		Assert.Contains("automaticky nasadam hned na zaciatku, pretoze bike je blizko", log);
@@ -293,7 +278,7 @@ public class JazdyTesty : Zaklad
 	[Fact]
 	public void L9_zabrana_tlaci_prazdny_bicykel()
 	{
-		Spust(1);
+		Spust_jazdu(1);
 		EngineHost.Dotyk(O("zabrana_bike"), J("kostra"), "Enter", true, Vector3.zero);
 		EngineHost.Bez(0.1f);
 		Assert.Equal(-30f, Rb("kostra").velocity.x, 2);
@@ -307,7 +292,7 @@ public class JazdyTesty : Zaklad
 	// the hero on the wagon: after 1 s the torso and feet are pulled to its middle, its wheels driven
 	Rigidbody[] NaVoziku()
 	{
-		Spust(1);
+		Spust_jazdu(1);
 		Transform det = O("vagon/vozik/detektor_vozik").transform;
 		O("panko").transform.position += det.position + Vector3.left - mc.torso_trans.position;
 		EngineHost.Dotyk(det.gameObject, Cast("torso"), "Enter", true, Vector3.zero);
@@ -341,7 +326,7 @@ public class JazdyTesty : Zaklad
 	[Fact]
 	public void L9_naklonene_pogo_sa_neodtlaca()
 	{
-		Spust(2);
+		Spust_jazdu(2);
 		Zablokuj();
 		EngineHost.Krok();
 		Assert.NotEqual(0f, Rb("kostra").velocity.x);
@@ -354,7 +339,7 @@ public class JazdyTesty : Zaklad
 	[Fact]
 	public void L10_vytah_fazy_a_zvuky()
 	{
-		Spust(1);
+		Spust_jazdu(1);
 		GameObject det = O("vytah/detektor");
 		vytah_skript vs = O("vytah").GetComponent<vytah_skript>();
 		ConfigurableJoint j = vs.GetComponent<ConfigurableJoint>();
@@ -381,7 +366,7 @@ public class JazdyTesty : Zaklad
 	[Fact]
 	public void L10_kolesa_na_vytahu_brzdia()
 	{
-		Spust(1);
+		Spust_jazdu(1);
 		Collider det = O("vytah/detektor").GetComponent<Collider>();
 		Rigidbody kolo = Rb("koleso01");
 		EngineHost.Dotyk(det.gameObject, kolo.gameObject, "Enter", true, Vector3.zero);

@@ -4,35 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // L1–L7, L14: the hero in the sample level, driven through the controls and contacts.
-public class LevelTesty : Zaklad
+public class LevelTesty : LevelZaklad
 {
-	static readonly List<string> log = new List<string>();
-	static LevelTesty() { Application.logMessageReceived += (s, st, t) => log.Add(s); }
-
-	move_controller_script mc;
-
-	// the level that a level button starts, with the hero's statics as a fresh player has them
-	move_controller_script Spust(int lev, int typ = 1)
-	{
-		Sceny.Zaregistruj();
-		_menu.hrana_levelka = lev;
-		_menu.typ = typ;
-		_menu.whole_stage_level = 0;
-		move_controller_script.cas_po_skoku = 1;
-		move_controller_script.proces_goto_idle = false;
-		move_controller_script.trvanie_odpadnutia = 0;
-		SwipeManager.direction = Swipes.None;
-		detektor_padu_skript.poloha_dotyk = 0;
-		dotyk_konzola.konzola_go = null;
-		EngineHost.Spusti("level" + _menu.stage(lev).ToString("000"));
-		EngineHost.Krok();
-		log.Clear();
-		return mc = Cast("").GetComponent<move_controller_script>();
-	}
-
-	static GameObject Cast(string meno) { return GameObject.Find("panko/ragdoll_panko" + (meno == "" ? "" : "/" + meno)); }
-	static GameObject O(string cesta) { return Prikazy.Najdi(cesta); }
-	static int Hral(string zvuk) { return Cast("head/gramec").GetComponentsInChildren<AudioSource>().Where(a => a.name.StartsWith(zvuk)).Sum(a => a.pocetJednorazovych); }
 	static void Pod(string cast, string faza, bool trigger = false) { EngineHost.Dotyk(cast == "detektor_padu" ? O("panko/detektor_padu") : Cast(cast), O("zem"), faza, trigger, Vector3.zero); }
 
 	// the fall detector's last ground contact, half a second after the start

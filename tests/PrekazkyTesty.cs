@@ -6,36 +6,13 @@ using Xunit;
 
 // L8 hazards and L13 impact sounds: each hazard built as its scripts read it, placed in the sample
 // level beside the hero and driven by the contacts, frames and positions of a player's run.
-public class PrekazkyTesty : Zaklad
+public class PrekazkyTesty : LevelZaklad
 {
-	static readonly List<string> log = new List<string>();
-	static PrekazkyTesty() { Application.logMessageReceived += (s, st, t) => log.Add(s); }
+	// the sample level as level 1 starts it (level 9: the hero stands at x 20)
+	void Spust() { Spust(1); }
 
-	move_controller_script mc;
-
-	// the sample level as a level button starts it (level 9: the hero stands at x 20)
-	void Spust(int lev = 1)
-	{
-		Sceny.Zaregistruj();
-		_menu.hrana_levelka = lev;
-		_menu.typ = 1;
-		_menu.whole_stage_level = 0;
-		move_controller_script.cas_po_skoku = 1;
-		move_controller_script.proces_goto_idle = false;
-		move_controller_script.trvanie_odpadnutia = 0;
-		SwipeManager.direction = Swipes.None;
-		detektor_padu_skript.poloha_dotyk = 0;
-		dotyk_konzola.konzola_go = null;
-		EngineHost.Spusti("level" + _menu.stage(lev).ToString("000"));
-		EngineHost.Krok();
-		log.Clear();
-		mc = Cast("").GetComponent<move_controller_script>();
-	}
-
-	static GameObject Cast(string meno) { return GameObject.Find("panko/ragdoll_panko" + (meno == "" ? "" : "/" + meno)); }
 	static Rigidbody Rb(GameObject go) { return go.GetComponent<Rigidbody>(); }
 	static napatie_skript Np(string meno) { return Cast(meno).GetComponent<napatie_skript>(); }
-	static int Hral(string zvuk) { return Cast("head/gramec").GetComponentsInChildren<AudioSource>().Where(a => a.name.StartsWith(zvuk)).Sum(a => a.pocetJednorazovych); }
 	static bool Krv(string cast) { return Cast(cast).transform.Cast<Transform>().Any(t => t.name.StartsWith("krv") && t.gameObject.activeSelf); }
 
 	// an object of the level at a world position
