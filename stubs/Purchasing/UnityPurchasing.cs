@@ -93,7 +93,6 @@ namespace UnityEngine.Purchasing
 		public ProductDefinition definition { get; private set; }
 		public ProductMetadata metadata { get; private set; }
 		public string receipt { get; private set; }
-		public bool hasReceipt { get { return receipt != null; } }
 		public bool availableToPurchase { get; private set; }
 
 		// Test code may build an owned product (with a receipt) to hand to the listener.
