@@ -62,7 +62,7 @@ public static class Jazdy
 
 		Sceny.Obj("press_space", Sceny.Obj("sipka01", Sceny.Obj("sipka", k, new Vector3(0, 3.6f, 0)).transform, typeof(SpriteRenderer)).transform,
 			typeof(TextMeshPro)).GetComponent<TextMeshPro>().text = "press space";
-		Sceny.Zvuky(k, zvuky);
+		Sceny.Slucky(Sceny.Zvuky(k, zvuky), true, "bike");
 
 		// the rider's pose: the hero's parts where the hero prefab has them, the torso above the seat
 		GameObject rag = Sceny.Obj("ragdoll_bike", k, new Vector3(0, 1.8f, 0));

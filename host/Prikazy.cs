@@ -58,6 +58,8 @@ public class Prikazy
 					EngineHost.Dotyk(Objekt(a[1]), Objekt(a[2]), a.Length > 3 ? Faza(a[3]) : "Enter", a.Length > 4 && a[4] == "trigger",
 						new Vector3(0, a.Length > 5 ? -F(a[5]) : 0, 0));
 					break;
+				case "place": Transform t = Objekt(a[1]).transform; t.position = new Vector3(F(a[2]), F(a[3]), t.position.z); break;
+				case "event": Objekt(a[1]).SendMessage(a[2]); break;
 				case "show": von.WriteLine(Ukaz(Objekt(riadok.Trim().Substring(5).Trim()))); break;
 				default: von.WriteLine("? " + riadok); break;
 			}
@@ -67,6 +69,8 @@ public class Prikazy
 			von.WriteLine("? " + riadok + " (" + e.Message + ")");
 		}
 	}
+
+	static string Meno(UnityEngine.Object o) { return o != null ? o.name : "none"; }
 
 	static KeyCode Kluc(string s) { return (KeyCode)Enum.Parse(typeof(KeyCode), s, true); }
 	static string Faza(string s) { return char.ToUpperInvariant(s[0]) + s.Substring(1).ToLowerInvariant(); }
@@ -107,12 +111,26 @@ public class Prikazy
 		b.AppendFormat("{0}: active={1} pos={2} local={3} scale={4} rot={5}", go.name, go.activeInHierarchy, t.position, t.localPosition, t.localScale, t.eulerAngles.z.ToString("F1", CultureInfo.InvariantCulture));
 		foreach (Component c in go.GetComponents<Component>())
 		{
-			if (c is TMP_Text) b.AppendFormat(" text=\"{0}\" alpha={1:F2}", ((TMP_Text)c).text.Replace("\n", "\\n"), ((TMP_Text)c).alpha);
-			else if (c is Text) b.AppendFormat(" text=\"{0}\"", ((Text)c).text.Replace("\n", "\\n"));
+			if (c is TMP_Text) b.AppendFormat(" text=\"{0}\" alpha={1:F2} color={2}", ((TMP_Text)c).text.Replace("\n", "\\n"), ((TMP_Text)c).alpha, ((TMP_Text)c).color);
+			else if (c is Text) b.AppendFormat(" text=\"{0}\" color={1}", ((Text)c).text.Replace("\n", "\\n"), ((Text)c).color);
 			else if (c is Image) b.AppendFormat(" alpha={0:F2}", ((Image)c).color.a);
 			if (c is Button) b.AppendFormat(" interactable={0}", ((Button)c).interactable);
-			if (c is SpriteRenderer) b.AppendFormat(" sprite={0} color={1}", ((SpriteRenderer)c).enabled ? "on" : "off", ((SpriteRenderer)c).color);
-			if (c is AudioSource && ((AudioSource)c).isPlaying) b.Append(" playing");
+			if (c is SpriteRenderer) b.AppendFormat(" sprite={0} {1} color={2}", ((SpriteRenderer)c).enabled ? "on" : "off", Meno(((SpriteRenderer)c).sprite), ((SpriteRenderer)c).color);
+			if (c is AudioSource)
+			{
+				AudioSource a = (AudioSource)c;
+				b.AppendFormat("{0} mute={1} pitch={2:F2} volume={3:F2}", a.isPlaying ? " playing" : "", a.mute, a.pitch, a.volume);
+			}
+			if (c is Rigidbody) b.AppendFormat(" velocity={0} angular={1} drag={2:F2}", ((Rigidbody)c).velocity, ((Rigidbody)c).angularVelocity, ((Rigidbody)c).drag);
+			if (c is ConstantForce) b.AppendFormat(" force={0}", ((ConstantForce)c).force);
+			if (c is Camera) b.AppendFormat(" size={0:F2}", ((Camera)c).orthographicSize);
+			if (c is LineRenderer)
+			{
+				b.Append(" points=");
+				for (int i = 0; i < ((LineRenderer)c).positionCount; i++) b.Append(((LineRenderer)c).GetPosition(i));
+			}
+			if (c is vlastnosti_obj) b.AppendFormat(" id={0}", ((vlastnosti_obj)c).vars.id);
+			if (c is set_cursor) b.AppendFormat(" cursor={0}", EngineHost.Kurzor != null ? EngineHost.Kurzor.name : "default");
 		}
 		return b.ToString();
 	}

@@ -35,5 +35,7 @@ public static class Program
 			EngineHost.Krok();
 			prikazy.Caka -= Time.fixedDeltaTime;
 		}
+		// As Unity's player does at quit.
+		PlayerPrefs.Save();
 	}
 }

@@ -80,18 +80,36 @@ public static class Sceny
 		return go;
 	}
 
-	// A "gramec": its children are the sounds, each an AudioSource named by the sound.
+	// A "gramec": its children are the sounds, each an AudioSource named by the sound, with a
+	// blank placeholder clip of a second.
 	public static PlaySound Zvuky(Transform rodic, params string[] mena)
 	{
 		GameObject g = Obj("gramec", rodic, typeof(PlaySound));
-		foreach (string m in mena) Obj(m, g.transform, typeof(AudioSource)).GetComponent<AudioSource>().playOnAwake = false;
+		foreach (string m in mena)
+		{
+			AudioSource a = Obj(m, g.transform, typeof(AudioSource)).GetComponent<AudioSource>();
+			a.playOnAwake = false;
+			a.clip = new AudioClip { name = m, length = 1 };
+		}
 		return g.GetComponent<PlaySound>();
+	}
+
+	// Sounds of a gramec that loop; hned: they also play on awake (a ride's engine).
+	public static void Slucky(PlaySound ps, bool hned, params string[] mena)
+	{
+		foreach (string m in mena)
+		{
+			AudioSource a = ps.transform.Find(m).GetComponent<AudioSource>();
+			a.loop = true;
+			a.playOnAwake = hned;
+		}
 	}
 
 	public static Camera Kamera()
 	{
 		GameObject go = Obj("Main Camera", null, new Vector3(0, 0, -10), typeof(Camera), typeof(set_cursor));
 		go.tag = "MainCamera";
+		go.GetComponent<set_cursor>().cursorTexture = new Texture2D(32, 32) { name = "ruka" }; // blank placeholder of the hand
 		return go.GetComponent<Camera>();
 	}
 }

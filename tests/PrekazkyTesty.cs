@@ -154,6 +154,7 @@ public class PrekazkyTesty : LevelZaklad
 		GameObject casti = typ == 1 ? p : Pod("podmotorovka", p);
 		Pod("striekacka", casti, typeof(ParticleSystem));
 		ps = Sceny.Zvuky(casti.transform, "motorovka01", "pila_iskra", "striekanie01");
+		Sceny.Slucky(ps, false, "motorovka01", "pila_iskra", "striekanie01");
 		return p;
 	}
 

@@ -24,6 +24,8 @@ namespace UnityEngine
 		public static void Drz(KeyCode k, bool drz) { if (drz) Input.Stlac(k, true); else Input.Pusti(k); }
 		public static void Os(string os, float hodnota) { if (hodnota == 0) Input.osi.Remove(os); else Input.osi[os] = hodnota; }
 		public static void Mys(Vector2 poloha) { Input.mousePosition = poloha; }
+		// The cursor's texture that the player sees (null: the system's own).
+		public static Texture2D Kurzor { get { return Cursor.textura; } }
 
 		// A Resources entry; a prefab is built outside the scene, as an asset.
 		public static void ZaregistrujZdroj(string cesta, Object o) { Resources.zdroje[cesta] = o; }
@@ -53,9 +55,12 @@ namespace UnityEngine
 		}
 
 		// A contact between two objects: each gets the message about the other, as the physics
-		// engine would send it ("Enter", "Stay" or "Exit"; a trigger or a collision).
+		// engine would send it ("Enter", "Stay" or "Exit"; a trigger or a collision). None for a
+		// disabled collider or a pair that Physics.IgnoreCollision ignores.
 		public static void Dotyk(GameObject a, GameObject b, string faza, bool trigger, Vector3 rychlost)
 		{
+			Collider ka = a.GetComponent<Collider>(), kb = b.GetComponent<Collider>();
+			if ((ka != null && !ka.enabled) || (kb != null && !kb.enabled) || (ka != null && kb != null && Physics.GetIgnoreCollision(ka, kb))) return;
 			Sprava(a, b, faza, trigger, rychlost);
 			Sprava(b, a, faza, trigger, -rychlost);
 		}

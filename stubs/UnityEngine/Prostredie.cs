@@ -225,7 +225,7 @@ namespace UnityEngine
 
 	public static class Cursor
 	{
-		static Texture2D textura;
+		internal static Texture2D textura;
 		public static bool visible { get; set; } = true;
 		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode mode) { textura = texture; }
 	}

@@ -54,6 +54,13 @@ namespace UnityEngine
 						bool akt = go.activeInHierarchy;
 						foreach (Component c in go.komponenty.ToArray())
 						{
+							AudioSource a = c as AudioSource;
+							if (a != null && a.zapnuty != (akt && a.enabled))
+							{
+								// A sound plays on awake when enabled and stops when disabled.
+								a.zapnuty = !a.zapnuty;
+								if (!a.zapnuty) a.Stop(); else if (a.playOnAwake) a.Play();
+							}
 							MonoBehaviour m = c as MonoBehaviour;
 							if (m == null || m.znicene) continue;
 							if (akt && !m.prebudeny) { m.prebudeny = true; Volaj(m, "Awake"); }
@@ -325,8 +332,9 @@ namespace UnityEngine
 				novy.name = vzor.name + "(Clone)";
 				if (rodic != null)
 				{
-					novy.tr.rodic = rodic; rodic.deti.Add(novy.tr);
-					if (svetovo && poz == null) { novy.tr.position = vzor.tr.position; novy.tr.rotation = vzor.tr.rotation; }
+					// in world space the copy keeps the original's world position, rotation and scale
+					if (svetovo && poz == null) { novy.tr.position = vzor.tr.position; novy.tr.rotation = vzor.tr.rotation; novy.tr.localScale = vzor.tr.lossyScale; }
+					novy.tr.SetParent(rodic, svetovo && poz == null);
 				}
 				if (poz != null) { novy.tr.position = poz.Value; novy.tr.rotation = rot.Value; }
 			}

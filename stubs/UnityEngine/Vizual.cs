@@ -1,7 +1,7 @@
 // Stand-in for what Unity draws and plays (Renderer, SpriteRenderer, LineRenderer, Material, Sprite,
 // Texture2D, Mesh, MeshFilter, SortingGroup, AudioSource, AudioClip, Animator, Animation,
 // ParticleSystem). No renderer, audio or animation runs here: the values are kept and read back,
-// Play/Stop set isPlaying, Animator.Play sets the state that GetCurrentAnimatorStateInfo answers.
+// an AudioSource plays its clip for the clip's length (playOnAwake when enabled), Animator.Play sets the state that GetCurrentAnimatorStateInfo answers.
 using System;
 using System.Collections.Generic;
 
@@ -72,18 +72,27 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
+		float hlasitost = 1f;
+		public float volume { get { return hlasitost; } set { hlasitost = Mathf.Clamp01(value); } }
 		public float pitch = 1f;
 		public bool loop;
 		public bool mute;
 		public bool playOnAwake = true;
 		public float time;
-		public bool isPlaying { get; private set; }
-		public void Play() { time = 0; isPlaying = true; }
+		// The clip plays until its length has passed, unless it loops; one-shots play beside it.
+		bool hra;
+		float koniec, koniecJednorazovych;
+		internal bool zapnuty;
+		public bool isPlaying { get { float t = Time.realtimeSinceStartup; return hra && (loop || t < koniec) || t < koniecJednorazovych; } }
+		public void Play() { if (clip == null) return; time = 0; hra = true; koniec = Time.realtimeSinceStartup + clip.length; }
 		public void Play(ulong delay) { Play(); }
-		public void Stop() { isPlaying = false; }
+		public void Stop() { hra = false; koniecJednorazovych = 0; }
 		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
-		public void PlayOneShot(AudioClip c, float v) { pocetJednorazovych++; isPlaying = true; }
+		public void PlayOneShot(AudioClip c, float v)
+		{
+			pocetJednorazovych++;
+			if (c != null) koniecJednorazovych = Math.Max(koniecJednorazovych, Time.realtimeSinceStartup + c.length);
+		}
 		public int pocetJednorazovych { get; private set; }
 	}
 
