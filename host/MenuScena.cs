@@ -1,12 +1,13 @@
-// The "_menu" scene: the menu's Canvas (title buttons, options, help, level grid with two pages of
+// The "_menu" scene: the menu's Canvas (title buttons, options, help, level grid with ten pages of
 // level buttons, hero picker, cheat panel, site lock and logos), the buy panel, the cover, the hero
-// on the stage, the ads and store singleton and the camera, with the buttons wired to _menu.
+// on the stage, the ads and store singleton and the camera, with the buttons wired to _menu (the
+// options' restore button to the store).
 using UnityEngine;
 using UnityEngine.UI;
 
 public static class MenuScena
 {
-	public const int PocetLevelov = 14;
+	public const int PocetLevelov = 70;
 
 	public static void Postav()
 	{
@@ -77,7 +78,8 @@ public static class MenuScena
 
 		Transform singleton = Sceny.Obj("moj_singleton", null).transform;
 		Sceny.Obj("admob", singleton, typeof(admobdemo));
-		Sceny.Obj("purchaser", singleton, typeof(Purchaser));
+		Purchaser purchaser = Sceny.Obj("purchaser", singleton, typeof(Purchaser)).GetComponent<Purchaser>();
+		Sceny.Tlacidlo("restore_btn", options, purchaser.RestorePurchases);
 	}
 
 	// The level grid: totals, hero and premium buttons, and the pages of level buttons, each with

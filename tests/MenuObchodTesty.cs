@@ -9,7 +9,8 @@ public class MenuObchodTesty : MenuZaklad
 {
 	static string Text(string cesta) { return O(cesta).GetComponent<TextMeshProUGUI>().text; }
 
-	// M8: the buy panel for no-ads; OK asks the store, which answers unpaid: logged, nothing owned.
+	// M8: the buy panel for no-ads; OK asks the store, which answers unpaid: logged, nothing owned;
+	// the options' restore button is refused off Apple platforms.
 	[Fact]
 	public void M8_nakup_bez_reklam_obchod_odmietne()
 	{
@@ -27,7 +28,7 @@ public class MenuObchodTesty : MenuZaklad
 		EngineHost.Bez(0.2f);
 		Assert.Equal(2500, X("Canvas_nakup/nakup_menu"));
 
-		O("moj_singleton/purchaser").GetComponent<Purchaser>().RestorePurchases();
+		Prikaz("click options_menu/restore_btn");
 		Assert.Contains("RestorePurchases FAIL. Not supported on this platform.", O("Canvas/log_txt").GetComponent<Text>().text);
 	}
 

@@ -80,13 +80,13 @@ public class MenuPanelyTesty : MenuZaklad
 		Assert.True(Zapnute("lev007/sipka02"));
 		Assert.Equal(0, _menu.naposledy_ukazana_strana);
 
-		_menu.levelka = 8;
+		_menu.levelka = 70;
 		Prikaz("click back_btn");
 		EngineHost.Bez(0.5f);
 		Prikaz("click play_btn");
 		EngineHost.Bez(1f);
-		Assert.Equal(1, _menu.naposledy_ukazana_strana);
-		Assert.Equal(-1600, X("levs/lev_btns"));
+		Assert.Equal(9, _menu.naposledy_ukazana_strana);
+		Assert.Equal(-14400, X("levs/lev_btns"));
 		Assert.False(Zapnute("levs/right_btn"));
 		Assert.True(Zapnute("levs/left_btn"));
 	}

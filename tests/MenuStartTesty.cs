@@ -11,18 +11,18 @@ public class MenuStartTesty : MenuZaklad
 	[Fact]
 	public void M6_tlacidlo_levelu_spusti_scenu_stage()
 	{
-		Menu(20);
+		Menu(25);
 		Prikaz("click play_btn");
 		EngineHost.Bez(1f);
-		Prikaz("click lev014");
-		Assert.Equal("level002", _menu.scena_po_medziscene);
+		Prikaz("click lev021");
+		Assert.Equal("level003", _menu.scena_po_medziscene);
 		Assert.True(_menu.is_whole_stage());
-		Assert.Equal(14, _menu.hrana_levelka);
+		Assert.Equal(21, _menu.hrana_levelka);
 		Assert.True(Zapnute("Canvas_zakrytie/zakrytie"));
 		EngineHost.Bez(0.3f);
 		Assert.Equal("_menu", SceneManager.GetActiveScene().name);
 		EngineHost.Bez(0.5f);
-		Assert.Equal("level002", SceneManager.GetActiveScene().name);
+		Assert.Equal("level003", SceneManager.GetActiveScene().name);
 	}
 
 	// M6: stage and sub-level arithmetic, Space on the grid and the editor button.
@@ -59,7 +59,7 @@ public class MenuStartTesty : MenuZaklad
 		Assert.Equal(70, PlayerPrefs.GetInt("levelka"));
 		Prikaz("click play_btn");
 		EngineHost.Bez(1f);
-		Assert.True(O("lev014").GetComponent<Button>().interactable);
+		Assert.True(O("lev070").GetComponent<Button>().interactable);
 
 		Prikaz("click log_btn");
 		Assert.True(Zapnute("Canvas/log_txt"));
