@@ -4,6 +4,9 @@
  * hlavicka/Canvas/well_done and writes the progress that _menu reads: the next level opens when the
  * finished one was the reached one, and the level's entry of pole_hviezdy gains the star for
  * finishing (1st char) and for finishing within the well-done object's time limit (2nd char).
+ * A whole-stage run (the 7th level, _menu.whole_stage_level 1..6) loads the scene again at the next
+ * sub-level instead; after the 6th the stage's progress is written without stars, since the menu
+ * shows gems on the 7th button (nothing collects gems, so pole_gems is left as it is).
  * failed_prid brings in hlavicka/Canvas/failed. ukaz_napovedu shows a hint in Canvas/napoveda_txt
  * for 2 s. Both panels' menu buttons call menu_btn_click.
  */
@@ -53,6 +56,13 @@ public class _game : MonoBehaviour
 		if (well_done_vybehlo || failed_vybehlo) return;
 		well_done_vybehlo = true;
 
+		if (_menu.is_whole_stage() && _menu.whole_stage_level < 6)
+		{
+			_menu.whole_stage_level++;
+			SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+			return;
+		}
+
 		well_done_skript wds = panel_prid("well_done").GetComponent<well_done_skript>();
 
 		int lev = _menu.hrana_levelka;
@@ -64,6 +74,8 @@ public class _game : MonoBehaviour
 		{
 			_menu.levelka = lev + 1;
 		}
+
+		if (_menu.is_whole_stage()) { _menu.uloz_hru(); return; }
 
 		char[] h = _menu.pole_hviezdy[lev - 1].ToCharArray();
 		h[0] = '1';

@@ -18,7 +18,7 @@ public class CielTesty : LevelZaklad
 		_menu.levelka = levelka;
 		_menu.hrana_levelka = lev;
 		_menu.typ = 1;
-		_menu.whole_stage_level = 0;
+		_menu.whole_stage_level = lev % 7 == 0 ? 1 : 0;
 		_menu.pole_hviezdy = Enumerable.Repeat("000", 160).ToArray();
 		_menu.pole_hviezdy[lev - 1] = hviezdy;
 		_menu.prave_odomknuta_nova_strana = true;
@@ -84,7 +84,6 @@ public class CielTesty : LevelZaklad
 	[InlineData(3, 5, "011", 41, 5, false, "111")]
 	[InlineData(2, 2, "000", 35, 3, false, "110")]
 	[InlineData(8, 8, "001", 31, 9, false, "101")]
-	[InlineData(7, 7, "000", 30, 8, true, "110")]
 	public void L11_postup_a_hviezdy(int lev, int levelka, string pred, int cas, int levelka_po, bool strana, string po)
 	{
 		Spust(lev, levelka, pred);
@@ -93,6 +92,27 @@ public class CielTesty : LevelZaklad
 		Assert.Equal(levelka_po, _menu.levelka);
 		Assert.Equal(strana, _menu.prave_odomknuta_nova_strana);
 		Assert.Equal(po, _menu.pole_hviezdy[lev - 1]);
+	}
+
+	// a whole-stage run: each goal loads the scene at the next sub-level, unsaved; after the 6th the
+	// panel comes in, the next level and its page open, and the stage button gets no stars
+	[Fact]
+	public void L11_cela_stage_prejde_siest_podlevelok()
+	{
+		Spust(7, 7);
+		for (int n = 1; n <= 6; n++)
+		{
+			Assert.Equal(20f * (n - 1), O("panko").transform.position.x);
+			Assert.False(_game.well_done_vybehlo);
+			EngineHost.Stlac(KeyCode.C);
+			EngineHost.Bez(1.1f);
+		}
+		Assert.True(O("hlavicka/Canvas/well_done").activeSelf);
+		Assert.Single(log, l => l.StartsWith("hra ulozena"));
+		Assert.Equal(8, _menu.levelka);
+		Assert.True(_menu.prave_odomknuta_nova_strana);
+		Assert.Equal("000", _menu.pole_hviezdy[6]);
+		Assert.Empty(EngineHost.Chyby);
 	}
 
 	// the limit read 2 s after start from the task text, a pulse on each second, red past the limit
