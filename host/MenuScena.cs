@@ -19,7 +19,7 @@ public static class MenuScena
 
 		Transform canvas = Sceny.Ui("Canvas", null, 0, 0).transform;
 		_menu m = canvas.gameObject.AddComponent<_menu>();
-		Sceny.Zvuky(canvas, "xmelodia1", "svih3", "vybuch_big", "button_over", "button_click", "positivewin");
+		Sceny.Slucky(Sceny.Zvuky(canvas, "xmelodia1", "svih3", "vybuch_big", "button_over", "button_click", "positivewin"), false, "xmelodia1");
 
 		Sceny.Ui("titulok", canvas, 0, 600, typeof(Image));
 		Sceny.Tlacidlo("play_btn", canvas, m.play_btn_click).transform.localPosition = new Vector3(0, -1300, 0);
