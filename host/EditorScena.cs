@@ -102,14 +102,15 @@ public static class EditorScena
 		return v;
 	}
 
-	// A joint item: its line to the connected body and its two limit marks.
+	// A joint item: its line to the connected body and its two limit marks; joint01 holds an angle
+	// limit, joint02 a range limit.
 	static void Klb(string meno, Transform tab, float x)
 	{
 		vlastnosti_obj v = Objekt(meno, tab, x, -340, 25, 1, false);
 		v.moj_scale_able = false;
 		v.ukaz_color = v.ukaz_density = false;
-		v.ukaz_limit_angle = v.ukaz_upper_angle = v.ukaz_lower_angle = meno.StartsWith("joint01");
-		v.ukaz_limit_range = v.ukaz_upper_range = v.ukaz_lower_range = meno.StartsWith("joint02");
+		v.vars.limit_angle = v.ukaz_limit_angle = v.ukaz_upper_angle = v.ukaz_lower_angle = meno.StartsWith("joint01");
+		v.vars.limit_range = v.ukaz_limit_range = v.ukaz_upper_range = v.ukaz_lower_range = meno.StartsWith("joint02");
 		v.gameObject.AddComponent<LineRenderer>().enabled = false;
 		Sceny.Obj("obr_limit_lower", v.transform, typeof(SpriteRenderer));
 		Sceny.Obj("obr_limit_upper", v.transform, typeof(SpriteRenderer));

@@ -293,14 +293,14 @@ public class EditorTesty : Zaklad
 		GameObject k2 = Vytiahni("joints", "joint02", new Vector3(25.8f, 2, 0));
 		EngineHost.Krok();
 		Assert.Same(O("kolo_object").GetComponent<Rigidbody>(), k2.GetComponent<vlastnosti_obj>().connected_body);
-		Assert.False(k1.transform.Find("obr_limit_lower").gameObject.activeSelf);
-		k1.GetComponent<vlastnosti_obj>().vars.limit_angle = true;
-		k2.GetComponent<vlastnosti_obj>().vars.limit_range = true;
-		EngineHost.Krok();
+		// The items carry their limits, so the marks show once connected.
 		Assert.True(k1.transform.Find("obr_limit_upper").gameObject.activeSelf);
 		Assert.Equal(180, k1.transform.Find("obr_limit_lower").eulerAngles.z, 2);
 		Assert.Equal(new Vector3(-0.7f, -1.6f, 0), k2.transform.Find("obr_limit_lower").localPosition);
 		Assert.Equal(new Vector3(-0.7f, 1.6f, 0), k2.transform.Find("obr_limit_upper").localPosition);
+		k1.GetComponent<vlastnosti_obj>().vars.limit_angle = false;
+		EngineHost.Krok();
+		Assert.False(k1.transform.Find("obr_limit_lower").gameObject.activeSelf);
 	}
 
 	[Fact]
