@@ -4,8 +4,9 @@
  * Holds the selection: oznac_objekt moves an object into obdlznik2, centres obdlznik2 on the
  * selection's bounds with the rectangle obdlznik around them and ikony/ikona_move at the centre,
  * and shows the icons that every selected object's moj_*_able allows. odznac_vsetko returns the
- * objects to editacia and hides the icons and rectangle. id and poradove_cislo_group are the last
- * object id and group number, taken from editacia at start.
+ * objects to editacia and hides the icons (by sprite and collider; they stay active) and the
+ * rectangle. id and poradove_cislo_group are the last object id and group number, taken from
+ * editacia at start.
  */
 using UnityEngine;
 
@@ -105,9 +106,11 @@ public class drag_camera_skript : MonoBehaviour
 		o.localScale = new Vector3(b.size.x / s.x, b.size.y / s.y, o.localScale.z);
 		ukaz_obdlznik(true);
 
+		// Straight and at its own size, whatever rotation or mirror the last selection left on it.
 		ikona_move.SetParent(obdlznik2, true);
 		ikona_move.localPosition = Vector3.zero;
-		ikona_move.gameObject.SetActive(true);
+		ikona_move.localRotation = Quaternion.identity;
+		ikona_move.localScale = new Vector3(1 / s.x, 1 / s.y, 1);
 		ukaz_ikonu(ikona_move, true);
 		ukaz_ikonu(ikona_move.Find("ikona_rotate"), ro);
 		ukaz_ikonu(ikona_move.Find("ikona_copy"), co);
@@ -117,9 +120,10 @@ public class drag_camera_skript : MonoBehaviour
 		ukaz_ikonu(ikona_move.Find("ikona_right"), sc);
 	}
 
+	// Hidden by sprite and collider only: an inactive icon would miss the release of its own press.
 	void ukaz_ikonu(Transform t, bool ukaz)
 	{
-		if (t != ikona_move) { t.gameObject.SetActive(ukaz); }
+		t.gameObject.SetActive(true);
 		t.GetComponent<SpriteRenderer>().enabled = ukaz;
 		t.GetComponent<CircleCollider2D>().enabled = ukaz;
 	}

@@ -23,6 +23,7 @@ public class EditorTesty : Zaklad
 	static Transform Obdlznik2 { get { return O("obdlznik2").transform; } }
 	static TextMeshProUGUI Info { get { return O("Canvas/info_load_txt").GetComponent<TextMeshProUGUI>(); } }
 
+	static bool Sprite(string ikona) { return O("ikona_move/" + ikona).GetComponent<SpriteRenderer>().enabled; }
 	static void Blizko(float x, float y, Vector3 v) { Assert.True(Mathf.Abs(v.x - x) < 1e-3f && Mathf.Abs(v.y - y) < 1e-3f, v.ToString()); }
 	static void Mys(Vector3 svet) { EngineHost.Mys(Camera.main.WorldToScreenPoint(svet)); }
 	static void MysMenu(GameObject go) { EngineHost.Mys(O("menu/menu_camera").GetComponent<Camera>().WorldToScreenPoint(go.transform.position)); }
@@ -116,16 +117,16 @@ public class EditorTesty : Zaklad
 		Assert.Equal("obdlznik2", drag_camera_skript.selected.transform.parent.name);
 		Blizko(10, 2, Obdlznik2.position);
 		Assert.True(O("obdlznik2/ikona_move").GetComponent<SpriteRenderer>().enabled);
-		Assert.True(O("ikona_move/ikona_left").activeSelf);
-		Assert.True(O("ikona_move/ikona_rotate").activeSelf);
+		Assert.True(Sprite("ikona_left"));
+		Assert.True(Sprite("ikona_rotate"));
 
 		Oznac("hero");
 		Assert.Equal("hero", drag_camera_skript.selected.name);
 		Assert.Null(O("obdlznik2/box_object"));
-		Assert.False(O("ikona_move/ikona_left").activeSelf);
-		Assert.False(O("ikona_move/ikona_rotate").activeSelf);
-		Assert.True(O("ikona_move/ikona_copy").activeSelf);
-		Assert.True(O("ikona_move/ikona_delete").activeSelf);
+		Assert.False(Sprite("ikona_left"));
+		Assert.False(Sprite("ikona_rotate"));
+		Assert.True(Sprite("ikona_copy"));
+		Assert.True(Sprite("ikona_delete"));
 	}
 
 	[Fact]
@@ -174,6 +175,13 @@ public class EditorTesty : Zaklad
 		Oznac("box_object");
 		Tahaj("/ikona_rotate", uhol(90), uhol(90 - 13));
 		Assert.Equal(15, O("editacia/box_object").transform.eulerAngles.z, 2);
+
+		// After a half turn the next selection's icons stand straight, copy and delete below.
+		Oznac("box_object");
+		Tahaj("/ikona_rotate", uhol(45), uhol(45 + 180));
+		Oznac("kolo_object");
+		Assert.Equal(0, O("obdlznik2/ikona_move").transform.eulerAngles.z, 2);
+		Blizko(25, 0.5f, O("ikona_move/ikona_delete").transform.position);
 	}
 
 	[Fact]
@@ -265,6 +273,14 @@ public class EditorTesty : Zaklad
 		Assert.Equal(-2, O("editacia/box_object").transform.localScale.x, 3);
 		Assert.Equal(1, O("editacia/me").transform.localScale.x, 3);
 		Assert.Equal(0, Obdlznik2.childCount);
+
+		// The next selection's copy icon stands left again, and the camera pans.
+		Oznac("kolo_object");
+		Blizko(23.8f, 0.5f, O("ikona_move/ikona_copy").transform.position);
+		EngineHost.Mys(new Vector2(900, 500));
+		EngineHost.Drz(KeyCode.Mouse0, true); EngineHost.Krok();
+		EngineHost.Mys(new Vector2(800, 500)); EngineHost.Krok();
+		Assert.Equal(15 + 100 * 20f / 1080, Camera.main.transform.position.x, 3);
 	}
 
 	[Fact]
