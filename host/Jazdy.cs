@@ -124,19 +124,21 @@ public static class Jazdy
 		return z;
 	}
 
-	// the lift: a body on a ConfigurableJoint whose target vytah_skript moves, its sounds, the
-	// detector of the hero's torso and of wheels above it, and the stops it knocks on up and down
+	// the lift: a body on a ConfigurableJoint whose target vytah_skript moves, its sounds (the loop
+	// heard while it moves), the detector of the hero's torso and of wheels above it, and the stops
+	// it knocks on up and down
 	public static GameObject Vytah(Vector3 p)
 	{
 		GameObject v = Sceny.Obj("vytah", null, p, typeof(Rigidbody), typeof(BoxCollider), typeof(ConfigurableJoint));
 		v.GetComponent<BoxCollider>().size = new Vector3(4, 0.4f, 1);
-		Sceny.Zvuky(v.transform, "elevator_start", "elevator_stop");
+		Sceny.Zvuky(v.transform, "elevator_start", "elevator_stop", "elevator_loop").transform.Find("elevator_loop").GetComponent<AudioSource>().loop = true;
 		GameObject d = Sceny.Obj("detektor", v.transform, new Vector3(0, 1.5f, 0), typeof(BoxCollider), typeof(detektor_vytah_dotyk));
 		d.GetComponent<BoxCollider>().isTrigger = true;
 		d.GetComponent<BoxCollider>().size = new Vector3(3.6f, 2.6f, 1);
 		vytah_skript vs = v.AddComponent<vytah_skript>();
 		vs.poloha1 = 0;
 		vs.poloha2 = 6;
+		v.AddComponent<zvuk_podla_rychlosti>();
 		Sceny.Obj("zastavovac_vytahu_dole", null, p + new Vector3(0, -0.4f, 0), typeof(BoxCollider));
 		Sceny.Obj("zastavovac_vytahu_hore", null, p + new Vector3(0, 6.4f, 0), typeof(BoxCollider));
 		return v;

@@ -2,7 +2,8 @@
 // six sub-levels side by side (the hero's outline, a border on each side, a flag), the ground, the
 // hero spawner and the hero prefab under Resources "panko", the controls and texts on Canvas, the
 // well-done and failed panels on hlavicka/Canvas, the stopwatch and the swipe detector; the goal by
-// each flag, and in sub-level 1 a zoom box aimed at the first goal and an offset zoom box.
+// each flag, and in sub-level 1 a zoom box aimed at the first goal and an offset zoom box; the rides
+// (Jazdy) and the hazards, sound objects and props (Prekazky).
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
@@ -63,6 +64,7 @@ public static class LevelScena
 		zo.GetComponent<zoomovac_offsetu_skript>().new_offset = new Vector3(0, 2, 0);
 		zo.GetComponent<zoomovac_offsetu_skript>().new_zoom = 9;
 		Jazdy.Postav();
+		Prekazky.Postav();
 	}
 
 	// a panel below the screen, slid in by _game, with its menu button

@@ -1,6 +1,8 @@
 // The hero prefab "panko" as its prefab file holds it: ragdoll_panko (the body capsule with the move
 // controller) and its limbs tagged "koncatina", each hinged to the next one up the chain to the torso
-// and thudding on the ground (kolizia_zvuk_hit_koncatina);
+// and thudding on the ground (kolizia_zvuk_hit_koncatina), each but the head torn off when crushed
+// (dotyk_drtenie2), the lower legs also with crush detectors at their ends (dotyk_drtenie); in the
+// torso's blood a breakable gut;
 // the animation rig animacia_panko, whose bones carry the limbs' names (HingeJointTarget copies
 // them); the hand joints for bars, the crawl helper cupacik, the guts (tagged "ud", hidden until
 // torn out), the fall detector, and head/gramec with every sound the hero's scripts play.
@@ -70,6 +72,13 @@ public static class Panko
 			hj.limits = new JointLimits { min = -90, max = 90 };
 			go.AddComponent<HingeJointTarget>().animacia_panko = anim.transform;
 			go.AddComponent<napatie_skript>();
+			if (meno != "head") go.AddComponent<dotyk_drtenie2>();
+			if (meno.EndsWith("leg_lower"))
+			{
+				Sceny.Obj("detektor_drtenia1", go.transform, new Vector3(0, 0.3f, 0));
+				Sceny.Obj("detektor_drtenia2", go.transform, new Vector3(0, -0.3f, 0));
+				go.AddComponent<dotyk_drtenie>();
+			}
 			if (meno.EndsWith("hand")) go.AddComponent<dotyk_konzola>();
 			if (meno.EndsWith("foot_r")) go.AddComponent<ConstantForce>().force = new Vector3(0, -100, 0);
 		}
@@ -82,6 +91,9 @@ public static class Panko
 			Sceny.Obj("zrenicka", oko.transform, new Vector3(0.05f, 0, 0), typeof(SpriteRenderer));
 		}
 		Sceny.Zvuky(head, zvuky);
+		// the breakable gut that comes out with the torso's blood: hidden with krv01 when the move
+		// controller wakes, it is not found among the ud parts whose parents that hides
+		Sceny.Obj("crevo_breakable", torso.Find("krv01"), typeof(Rigidbody), typeof(CapsuleCollider), typeof(SpriteRenderer), typeof(crevo_skript)).tag = "ud";
 
 		foreach (string j in new[] { "front_hand_joint", "back_hand_joint" })
 		{

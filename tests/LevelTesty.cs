@@ -177,7 +177,7 @@ public class LevelTesty : LevelZaklad
 		Assert.Contains("spadnutie pri cupeni - pri nakloneni", log);
 	}
 
-	// a fast drop past 10 units and a bounce kill, unless an antipadacik caught the fall
+	// a fast drop past 10 units and a bounce kill, unless the antipadacik below caught the fall
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
@@ -188,11 +188,7 @@ public class LevelTesty : LevelZaklad
 		Pad(12, -12);
 		Assert.True(move_controller_script.smrt_padom);
 		Assert.Equal(1, Hral("falling01"));
-		if (antipadacik)
-		{
-			GameObject chytac = new GameObject("antipadacik", typeof(BoxCollider));
-			EngineHost.Dotyk(O("panko/detektor_padu"), chytac, "Enter", true, Vector3.zero);
-		}
+		if (antipadacik) EngineHost.Dotyk(O("panko/detektor_padu"), O("antipadacik"), "Enter", true, Vector3.zero);
 		Pad(0, 3);
 		Assert.Equal(!antipadacik, mc.mrtvy);
 		Assert.Equal(antipadacik ? 0 : 1, Hral("kost"));
@@ -254,10 +250,10 @@ public class LevelTesty : LevelZaklad
 		Assert.Empty(EngineHost.Chyby);
 	}
 
+	// the hand reaches the level's bar
 	GameObject Zaves()
 	{
-		GameObject bar = new GameObject("hrazda", typeof(Rigidbody), typeof(BoxCollider)) { tag = "konzola" };
-		bar.transform.position = Cast("front_hand").transform.position;
+		GameObject bar = O("hrazda");
 		EngineHost.Dotyk(Cast("front_hand"), bar, "Enter", true, Vector3.zero);
 		O("panko/animacia_panko").SendMessage("chyt_sa"); // the grab animation's event
 		EngineHost.Krok();
@@ -366,26 +362,21 @@ public class LevelTesty : LevelZaklad
 		Assert.False(mc.mrtvy);
 	}
 
+	// the pupil looks, the pendulum's rope follows its hammer, the picture is masked
 	[Fact]
 	public void L14_zrenicka_ciara_a_maska()
 	{
 		Spust(1);
-		Transform zr = Cast("head/head_oko01/zrenicka").transform;
+		Transform zr = Cast("head/head_oko01/zrenicka").transform, kladivo = O("hak/kyvadlo").transform;
 		zr.position = Cast("head").transform.position + Vector3.down;
-
-		LineRenderer lr = new GameObject("lano", typeof(LineRenderer), typeof(line_skript)).GetComponent<LineRenderer>();
-		lr.GetComponent<line_skript>().objekty.AddRange(new[] { O("vlajka1"), O("zem"), O("panko") });
-		foreach (string m in new[] { "sprite_masked", "sprite_mask", "sprite_mask_collor_off" })
-		{
-			EngineHost.ZaregistrujZdroj("maska/" + m, new Material((Shader)null) { name = m });
-		}
-		maska_skript ms = new GameObject("obraz", typeof(SpriteRenderer), typeof(maska_skript)).GetComponent<maska_skript>();
-		ms.maska = new GameObject("maska", typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+		kladivo.position += Vector3.right;
 		EngineHost.Krok();
 
+		LineRenderer lr = O("hak/lano").GetComponent<LineRenderer>();
+		maska_skript ms = O("obraz").GetComponent<maska_skript>();
 		Assert.Equal(270f, zr.eulerAngles.z, 1);
-		Assert.Equal(3, lr.positionCount);
-		Assert.Equal(O("zem").transform.position, lr.GetPosition(1));
+		Assert.Equal(2, lr.positionCount);
+		Assert.Equal(kladivo.position, lr.GetPosition(1));
 		Assert.Equal("sprite_masked", ms.GetComponent<SpriteRenderer>().material.name);
 		Assert.Equal(2001, ms.GetComponent<SpriteRenderer>().material.renderQueue);
 		Assert.Equal("sprite_mask_collor_off", ms.maska.material.name);

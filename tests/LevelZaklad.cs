@@ -1,4 +1,5 @@
-// The sample level as a level button starts it, with the hero's statics as a fresh player has them.
+// The sample level as a level button starts it, with the hero's statics as a fresh player has them
+// (uprav: a change to the scene before it wakes).
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -10,9 +11,10 @@ public abstract class LevelZaklad : Zaklad
 
 	protected move_controller_script mc;
 
-	protected move_controller_script Spust(int lev, int typ = 1)
+	protected move_controller_script Spust(int lev, int typ = 1, System.Action uprav = null)
 	{
 		Sceny.Zaregistruj();
+		if (uprav != null) EngineHost.StavitelSceny = m => () => { LevelScena.Postav(); uprav(); };
 		_menu.hrana_levelka = lev;
 		_menu.typ = typ;
 		_menu.whole_stage_level = 0;
