@@ -127,7 +127,7 @@ public class Prikazy
 			if (c is LineRenderer)
 			{
 				b.Append(" points=");
-				for (int i = 0; i < ((LineRenderer)c).positionCount; i++) b.Append(((LineRenderer)c).GetPosition(i));
+				for (int i = 0; i < ((LineRenderer)c).positionCount; i++) b.Append(i > 0 ? " " : "").Append(((LineRenderer)c).GetPosition(i));
 			}
 			if (c is vlastnosti_obj) b.AppendFormat(" id={0}", ((vlastnosti_obj)c).vars.id);
 			if (c is set_cursor) b.AppendFormat(" cursor={0}", EngineHost.Kurzor != null ? EngineHost.Kurzor.name : "default");
