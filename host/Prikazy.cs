@@ -129,7 +129,7 @@ public class Prikazy
 				b.Append(" points=");
 				for (int i = 0; i < ((LineRenderer)c).positionCount; i++) b.Append(i > 0 ? " " : "").Append(((LineRenderer)c).GetPosition(i));
 			}
-			if (c is vlastnosti_obj) b.AppendFormat(" id={0}", ((vlastnosti_obj)c).vars.id);
+			if (c is vlastnosti_obj && ((vlastnosti_obj)c).vars != null) b.AppendFormat(" id={0}", ((vlastnosti_obj)c).vars.id);
 			if (c is set_cursor) b.AppendFormat(" cursor={0}", EngineHost.Kurzor != null ? EngineHost.Kurzor.name : "default");
 		}
 		return b.ToString();
