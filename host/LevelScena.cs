@@ -17,6 +17,7 @@ public static class LevelScena
 		Awesome2DCamera a2 = cam.gameObject.AddComponent<Awesome2DCamera>();
 		a2.offset = new Vector3(0, 1, 0);
 		a2.velkost = 7;
+		cam.orthographicSize = a2.velkost;
 		EngineHost.Prefab("panko", Panko.Postav);
 
 		// sub-level n: outline at x 20(n-1), border at 20n-5 (and -5), flag at 20n-8; listed out of order

@@ -58,7 +58,12 @@ public class Prikazy
 					EngineHost.Dotyk(Objekt(a[1]), Objekt(a[2]), a.Length > 3 ? Faza(a[3]) : "Enter", a.Length > 4 && a[4] == "trigger",
 						new Vector3(0, a.Length > 5 ? -F(a[5]) : 0, 0));
 					break;
-				case "place": Transform t = Objekt(a[1]).transform; t.position = new Vector3(F(a[2]), F(a[3]), t.position.z); break;
+				case "place":
+					Transform t = Objekt(a[1]).transform;
+					t.position = new Vector3(F(a[2]), F(a[3]), t.position.z);
+					if (a.Length > 4) t.eulerAngles = new Vector3(t.eulerAngles.x, t.eulerAngles.y, F(a[4]));
+					break;
+				case "speed": (Objekt(a[1]).GetComponent<Rigidbody>() ?? throw new ArgumentException("no body on " + a[1])).velocity = new Vector3(F(a[2]), F(a[3]), 0); break;
 				case "event": Objekt(a[1]).SendMessage(a[2]); break;
 				case "show": von.WriteLine(Ukaz(Objekt(riadok.Trim().Substring(5).Trim()))); break;
 				default: von.WriteLine("? " + riadok); break;
@@ -122,7 +127,8 @@ public class Prikazy
 				b.AppendFormat("{0} mute={1} pitch={2:F2} volume={3:F2}", a.isPlaying ? " playing" : "", a.mute, a.pitch, a.volume);
 			}
 			if (c is Rigidbody) b.AppendFormat(" velocity={0} angular={1} drag={2:F2}", ((Rigidbody)c).velocity, ((Rigidbody)c).angularVelocity, ((Rigidbody)c).drag);
-			if (c is ConstantForce) b.AppendFormat(" force={0}", ((ConstantForce)c).force);
+			if (c is ConstantForce) b.AppendFormat(" force={0} relative={1}", ((ConstantForce)c).force, ((ConstantForce)c).relativeForce);
+			if (c is Renderer) b.AppendFormat(" material={0} layer={1} order={2}", Meno(((Renderer)c).sharedMaterial), ((Renderer)c).sortingLayerName, ((Renderer)c).sortingOrder);
 			if (c is Camera) b.AppendFormat(" size={0:F2}", ((Camera)c).orthographicSize);
 			if (c is LineRenderer)
 			{
