@@ -100,13 +100,12 @@ public class copy_object_skript : MonoBehaviour
                 //object group - zrus originalne cisla a group cisla v kopii, aby neskor bolo jednoduchsie hrat
                 if (copy.GetComponent<group_skript>() != null)
                 {
-                    // A group_skript on the copy's root is emptied, its numbers reset to 0, and
-                    // then destroyed, so the clone does not join the original group. group_skript
-                    // on deeper children stays.
+                    // A group_skript on the copy's root is emptied and takes the new group number,
+                    // so the clone leaves the original group and joins the copied one, as
+                    // group_skript on deeper children does.
                     copy.GetComponent<group_skript>().objekty.Clear();
-                    copy.GetComponent<group_skript>().poradove_cislo = 0;
-                    copy.GetComponent<vlastnosti_obj>().vars.group_number = 0;
-                    Destroy(copy.GetComponent<group_skript>());
+                    copy.GetComponent<group_skript>().poradove_cislo = drag_camera_skript.poradove_cislo_group;
+                    copy.GetComponent<vlastnosti_obj>().vars.group_number = drag_camera_skript.poradove_cislo_group;
                 }
 
             }

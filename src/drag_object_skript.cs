@@ -58,6 +58,7 @@ public class drag_object_skript : MonoBehaviour
 
         //zistenie ci je v obdlzniku terrain
         Transform obdlznik = GameObject.Find("obdlznik2").transform;
+        vyber_obsahuje_teren = false;
         foreach (Transform t in obdlznik)
         {
             if (t.name.IndexOf("terrain") > -1)

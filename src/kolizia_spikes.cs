@@ -65,10 +65,10 @@ public class kolizia_spikes : MonoBehaviour
                 jaso.projectionAngle = 0f;
 
 
-                if (rb == null) {
+                if (rb == null && transform.parent != null) {
                     rb = transform.parent.GetComponent<Rigidbody>();
                 }
-                if (rb == null) {
+                if (rb == null && transform.parent != null && transform.parent.parent != null) {
                     rb = transform.parent.parent.GetComponent<Rigidbody>();
                 }
                 // If none of the three levels had a Rigidbody, connectedBody stays null, and Unity

@@ -8,7 +8,7 @@ public class maska_skript : MonoBehaviour
 
     private void Start()
     {
-        Material materialNeologo = Resources.Load("maska/sprite_masked", typeof(Material)) as Material;
+        Material materialNeologo = new Material(Resources.Load("maska/sprite_masked", typeof(Material)) as Material);
         materialNeologo.renderQueue += 1;
         GetComponent<SpriteRenderer>().material = materialNeologo;
 
@@ -20,13 +20,13 @@ public class maska_skript : MonoBehaviour
 
         if (mask_visible)
         {
-            Material materialNeologo2 = Resources.Load("maska/sprite_mask", typeof(Material)) as Material;
+            Material materialNeologo2 = new Material(Resources.Load("maska/sprite_mask", typeof(Material)) as Material);
             materialNeologo2.renderQueue += 1;
             maska.material = materialNeologo2;
         }
         else
         {
-            Material materialNeologo2 = Resources.Load("maska/sprite_mask_collor_off", typeof(Material)) as Material;
+            Material materialNeologo2 = new Material(Resources.Load("maska/sprite_mask_collor_off", typeof(Material)) as Material);
             materialNeologo2.renderQueue += 1;
             maska.material = materialNeologo2;
         }

@@ -278,7 +278,7 @@ public class move_controller_script : MonoBehaviour
             move_y = ovladanie.joystick01_vec().y;
             vertical = ovladanie.joystick01_vec().y;
         }
-        if (ovladanie.jump_down == false)
+        if (ovladanie != null && ovladanie.jump_down == false)
         {
             jump_released = true;
         }
@@ -328,7 +328,7 @@ public class move_controller_script : MonoBehaviour
                             nastav_cupenie();
                         }
 
-                        if (ovladanie.jump_down)
+                        if (ovladanie != null && ovladanie.jump_down)
                         {
                             if (cupenie == 0)
                             {
@@ -378,11 +378,11 @@ public class move_controller_script : MonoBehaviour
 
         if (vysenie)
         {
-            if (ovladanie.pose_down && !_ovladanie.pose_btn_vyfarbeny)
+            if (ovladanie != null && ovladanie.pose_down && !_ovladanie.pose_btn_vyfarbeny)
             {
                 move_y = 1;
             }
-            if (ovladanie.jump_down)
+            if (ovladanie != null && ovladanie.jump_down)
             {
                 if (jump_released)
                 {
@@ -435,7 +435,7 @@ public class move_controller_script : MonoBehaviour
                 hlava.GetComponent<Rigidbody>().AddForce(Vector3.right * 5 * move);
             }
 
-            if (ovladanie.jump_down)
+            if (ovladanie != null && ovladanie.jump_down)
             {
                 if (hlava.GetComponent<dotyk_koncatina>().dotyk)
                 {

@@ -86,7 +86,7 @@ if (pocet_kliknuti_rotate>1)
  }
  else
  {
- 	pov_uhol=-uhol;
+ 	pov_uhol=obdlznik2.rotation.eulerAngles.z -uhol;
  }
 
 print("pov_uhol:"+pov_uhol);

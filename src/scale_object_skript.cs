@@ -49,8 +49,6 @@ public class scale_object_skript : MonoBehaviour
     private void OnMouseDown()
     {
 
-        Camera.main.GetComponent<drag_camera_skript>().enabled = false;
-
         if (transform.parent.parent.parent != null)
         {
             if (transform.parent.parent.parent.name == "menu")
@@ -58,6 +56,8 @@ public class scale_object_skript : MonoBehaviour
                 return;
             }
         }
+
+        Camera.main.GetComponent<drag_camera_skript>().enabled = false;
 
         Camera.main.GetComponent<drag_camera_skript>().zakaz_drag = true;
         Camera.main.GetComponent<drag_camera_skript>().obdlznik.GetComponent<Collider>().enabled = false;
@@ -102,6 +102,14 @@ public class scale_object_skript : MonoBehaviour
 
     public void OnMouseDrag()
     {
+        if (transform.parent.parent.parent != null)
+        {
+            if (transform.parent.parent.parent.name == "menu")
+            {
+                return;
+            }
+        }
+
         Camera.main.GetComponent<drag_camera_skript>().obdlznik.GetComponent<Collider>().enabled = false;
 
         //drag

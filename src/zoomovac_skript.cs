@@ -1,9 +1,9 @@
 /*
  * Points the main camera at the sibling "zoom_bod" while the torso is inside this trigger and
- * move_controller_script.facing_right is true. Leaving the trigger restores the saved target after
- * 2 s. Turning to face left while zooming restores it after 0.1 s. Restoring also sets the swing
- * speed back, then slides this object 50 units up and disables its collider, so nothing shown lets
- * it zoom again.
+ * move_controller_script.facing_right is true. Leaving the trigger while zooming restores the saved
+ * target after 2 s. Turning to face left while zooming restores it after 0.1 s. Restoring also sets
+ * the swing speed back, then slides this object 50 units up and disables its collider, so nothing
+ * shown lets it zoom again.
  */
 using UnityEngine;
 
@@ -64,7 +64,7 @@ public class zoomovac_skript : MonoBehaviour
 
 	void OnTriggerExit(Collider other)
 	{
-		if (other.name == "torso")
+		if (other.name == "torso" && zoomovanie)
 		{
 			zoomovanie = false;
 			ukonci_zoomovanie(2);

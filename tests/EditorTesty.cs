@@ -232,12 +232,15 @@ public class EditorTesty : Zaklad
 		Assert.False(Dcs.zakaz_drag);
 	}
 
-	[Fact]
-	public void E6_kopia_skupiny_dostane_nove_cislo_a_spolocny_zoznam()
+	// the group's object selected, or its members picked straight into the selection
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void E6_kopia_skupiny_dostane_nove_cislo_a_spolocny_zoznam(bool clenovia)
 	{
 		GameObject skupina = O("editacia/skupina_object");
 		GameObject[] dosky = skupina.GetComponentsInChildren<group_skript>().Select(g => g.gameObject).ToArray();
-		Dcs.oznac_objekt(skupina);
+		foreach (GameObject go in clenovia ? dosky : new[] { skupina }) Dcs.oznac_objekt(go);
 		O("ikona_move/ikona_copy").GetComponent<copy_object_skript>().kopiruj();
 		EngineHost.Krok();
 		Assert.Equal(2, drag_camera_skript.poradove_cislo_group);

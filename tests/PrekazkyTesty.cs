@@ -52,17 +52,19 @@ public class PrekazkyTesty : LevelZaklad
 		Assert.Equal(urvana, Np(cast).mimo_tela);
 	}
 
-	// the spike body is found on the trigger itself, its parent or its grandparent (the scene's spike block)
+	// the spike body is found on the trigger itself, its parent or its grandparent (the scene's spike
+	// block); a spike at the top with no body pins to the world
 	[Theory]
 	[InlineData("ostne/lista/hroty")]
 	[InlineData("ostne/lista")]
 	[InlineData("ostne")]
+	[InlineData("")]
 	public void L8_kolizia_spikes_napichne_koncatinu(string telo)
 	{
-		Spust(1, uprav: () => { if (telo != "ostne") O(telo).AddComponent<Rigidbody>(); });
-		Vstup(O("ostne/lista/hroty"), Cast("back_foot_r"));
+		Spust(1, uprav: () => { if (telo == "") O("hroty").transform.SetParent(null); else if (telo != "ostne") O(telo).AddComponent<Rigidbody>(); });
+		Vstup(O("hroty"), Cast("back_foot_r"));
 		ConfigurableJoint j = Cast("back_foot_r").GetComponent<ConfigurableJoint>();
-		Assert.Same(Rb(O(telo)), j.connectedBody);
+		Assert.Same(telo == "" ? null : Rb(O(telo)), j.connectedBody);
 		Assert.Equal(new[] { 2500f, 650f }, new[] { j.breakForce, j.breakTorque });
 		Assert.All(new[] { j.xMotion, j.yMotion, j.zMotion, j.angularZMotion }, m => Assert.Equal(ConfigurableJointMotion.Limited, m));
 		Assert.True(mc.mrtvy && mc.odpadni);
