@@ -119,7 +119,7 @@ public class copy_object_skript : MonoBehaviour
             obdlznik.transform.parent = obdlznik2;
             obdlznik.transform.localPosition = Vector2.zero;
 
-            LeanTween.move(obdlznik2.gameObject, obdlznik2.transform.position+offset, 0.3f).setOnComplete(() =>
+            LeanTween.move(obdlznik2.gameObject, obdlznik2.position+offset, 0.3f).setOnComplete(() =>
             {
                 Camera.main.GetComponent<drag_camera_skript>().zakaz_drag = false;
             });
@@ -133,7 +133,7 @@ public class copy_object_skript : MonoBehaviour
             Transform child = obdlznik2.GetChild(i);
             if (child.name.IndexOf("ikona") == -1 && child.name.IndexOf("obdlznik") == -1)
             {
-                child.SetParent(editacia.transform);
+                child.SetParent(editacia);
             }
         }
 
@@ -149,7 +149,7 @@ public class copy_object_skript : MonoBehaviour
             // Each copy is selected before it is moved in, so the selection becomes the copies
             // while the originals stay in place.
             Camera.main.GetComponent<drag_camera_skript>().oznac_objekt(child.gameObject);
-            child.SetParent(obdlznik2.transform);
+            child.SetParent(obdlznik2);
 
             // je hero v skopirovanych objektoch?
 

@@ -42,11 +42,11 @@ public void vymaz()
 		Camera.main.GetComponent<drag_camera_skript>().zakaz_drag=true;
 
 		Camera.main.GetComponent<drag_camera_skript>().obdlznik.GetComponent<Collider>().enabled=false;
-		Transform wrapper= GameObject.Find("obdlznik2").transform;
+		Transform obdlznik2= GameObject.Find("obdlznik2").transform;
 		Transform editacia= GameObject.Find("editacia").transform;
 		drag_camera_skript drag_camera_skript = Camera.main.GetComponent<drag_camera_skript>();
 		save_load save_load=editacia.GetComponent<save_load>();
-		foreach (Transform child in wrapper)
+		foreach (Transform child in obdlznik2)
 		{
 
 			if (child.name.IndexOf("ikona")==-1 && child.name!="hero" && child.name!="obdlznik")
@@ -56,7 +56,7 @@ public void vymaz()
 				else if (child.name=="hero")
 				{
 					save_load.info_load_prid("some object can not be deleted");
-					LeanTween.cancel(wrapper.gameObject);
+					LeanTween.cancel(obdlznik2.gameObject);
 		 Camera.main.GetComponent<drag_camera_skript>().zakaz_drag=false;
 				 	Camera.main.GetComponent<drag_camera_skript>().odznac_vsetko();
 	
@@ -66,10 +66,10 @@ public void vymaz()
 		}
 
 
-		for(int i = wrapper.childCount -1; i >=0 ; i--)
+		for(int i = obdlznik2.childCount -1; i >=0 ; i--)
 		{
-			Transform child = wrapper.GetChild(i);
-			child.SetParent(editacia.transform, true);
+			Transform child = obdlznik2.GetChild(i);
+			child.SetParent(editacia, true);
 		}
 		Camera.main.GetComponent<drag_camera_skript>().enabled=true;
 

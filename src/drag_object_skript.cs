@@ -57,9 +57,9 @@ public class drag_object_skript : MonoBehaviour
         offset = gameObject.transform.parent.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
 
         //zistenie ci je v obdlzniku terrain
-        Transform obdlznik = GameObject.Find("obdlznik2").transform;
+        Transform obdlznik2 = GameObject.Find("obdlznik2").transform;
         vyber_obsahuje_teren = false;
-        foreach (Transform t in obdlznik)
+        foreach (Transform t in obdlznik2)
         {
             if (t.name.IndexOf("terrain") > -1)
             {

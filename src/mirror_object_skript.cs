@@ -54,7 +54,7 @@ public class mirror_object_skript : MonoBehaviour
             for (int i = obdlznik2.childCount - 1; i >= 0; i--)
             {
                 Transform child = obdlznik2.GetChild(i);
-                child.SetParent(editacia.transform, true);
+                child.SetParent(editacia, true);
             }
             for (int i = editacia.childCount - 1; i >= 0; i--)
             {

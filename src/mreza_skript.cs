@@ -12,20 +12,20 @@ public class mreza_skript : MonoBehaviour
 
         for (int i = 0; i < 145; i++)
         {
-            GameObject loc = Instantiate(zvisle, zvisle.transform);
+            GameObject ciara = Instantiate(zvisle, zvisle.transform);
             Vector3 position = zvisle.transform.position;
             position.x = i * 10;
-            loc.transform.position = position;
-            loc.transform.parent = zvisle.transform.parent;
+            ciara.transform.position = position;
+            ciara.transform.parent = zvisle.transform.parent;
         }
 
         for (int i = 0; i < 17; i++)
         {
-            GameObject loc = Instantiate(vodorovne, vodorovne.transform);
+            GameObject ciara = Instantiate(vodorovne, vodorovne.transform);
             Vector3 position = vodorovne.transform.position;
             position.y -= i * 10;
-            loc.transform.position = position;
-            loc.transform.parent = vodorovne.transform.parent;
+            ciara.transform.position = position;
+            ciara.transform.parent = vodorovne.transform.parent;
         }
 
 

@@ -79,9 +79,9 @@ public class mys_detektor : MonoBehaviour {
 
 		 			if (child.name.IndexOf("camera")==-1)
 		 			{
-		 				Vector3 sss = child.localPosition;
-		 				sss.y=-250;
-						child.localPosition = sss;
+		 				Vector3 pozicia = child.localPosition;
+		 				pozicia.y=-250;
+						child.localPosition = pozicia;
 							if (child.Find("button_btn/close01")!=null)
 										{
 								child.Find("button_btn/close01").GetComponent<SpriteRenderer>().enabled = false;
@@ -139,9 +139,9 @@ public class mys_detektor : MonoBehaviour {
 		if (name.IndexOf("_btn")>-1 && transform.parent.parent!=null  && transform.parent.parent.name=="menu") 
 		{
 			Camera.main.GetComponent<drag_camera_skript>().nedraguj_lebo_ikona = true;
-			print("je to menu ....transform.parent.gameObject.transform.localPosition.y: "+transform.parent.gameObject.transform.localPosition.y);
+			print("je to menu ....transform.parent.gameObject.transform.localPosition.y: "+transform.parent.localPosition.y);
 
-			if (transform.parent.gameObject.transform.localPosition.y<-170)
+			if (transform.parent.localPosition.y<-170)
 			{
 
 				zalozka_ukazana =true;//vravi ze nejaka zalozka je ukazana a ked je ukazana tak sa neda drag kamera ani znacit objekty. .
@@ -171,34 +171,34 @@ public class mys_detektor : MonoBehaviour {
 		
 			Vector3 mouse = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		
-			GameObject	wrapper = (GameObject)Instantiate(gameObject, mouse,Quaternion.Euler(0,0,0)) ;
-			wrapper.name=gameObject.name;
-			wrapper.name=wrapper.name.Replace("_menu",string.Empty);
+			GameObject	novy_objekt = Instantiate(gameObject, mouse,Quaternion.Euler(0,0,0)) ;
+			novy_objekt.name=gameObject.name;
+			novy_objekt.name=novy_objekt.name.Replace("_menu",string.Empty);
 			drag_camera_skript.id++;
-			wrapper.GetComponent<vlastnosti_obj>().vars.id=drag_camera_skript.id;
-			if (wrapper.GetComponent<Ferr2DT_PathTerrain>()!=null) 
+			novy_objekt.GetComponent<vlastnosti_obj>().vars.id=drag_camera_skript.id;
+			if (novy_objekt.GetComponent<Ferr2DT_PathTerrain>()!=null) 
 			{
-				wrapper.GetComponent<Ferr2DT_PathTerrain>().vertexColor= new Color32(255, 255, 255, 200);
-				wrapper.GetComponent<Ferr2DT_PathTerrain>().Build(true);
+				novy_objekt.GetComponent<Ferr2DT_PathTerrain>().vertexColor= new Color32(255, 255, 255, 200);
+				novy_objekt.GetComponent<Ferr2DT_PathTerrain>().Build(true);
 			}
-			wrapper.transform.parent=GameObject.Find("editacia").transform;
-			wrapper.transform.Find("ikona_move").GetComponent<drag_object_skript>().vytahovanie=true;
+			novy_objekt.transform.parent=GameObject.Find("editacia").transform;
+			novy_objekt.transform.Find("ikona_move").GetComponent<drag_object_skript>().vytahovanie=true;
 
-			if (wrapper.GetComponent<CircleCollider2D>()!=null &&  wrapper.GetComponent<CircleCollider2D>().isTrigger)
+			if (novy_objekt.GetComponent<CircleCollider2D>()!=null &&  novy_objekt.GetComponent<CircleCollider2D>().isTrigger)
 			{
-				wrapper.GetComponent<CircleCollider2D>().enabled=false;
+				novy_objekt.GetComponent<CircleCollider2D>().enabled=false;
 				print("NEvypinam CircleCollider2D");
 			}
 
 
-			if (name.IndexOf("object")>-1 && name.IndexOf("zmensit")==-1)wrapper.transform.localScale/=20;
-			if (name.IndexOf("joint")>-1)wrapper.transform.localScale/=25;
+			if (name.IndexOf("object")>-1 && name.IndexOf("zmensit")==-1)novy_objekt.transform.localScale/=20;
+			if (name.IndexOf("joint")>-1)novy_objekt.transform.localScale/=25;
 
 			if (name.IndexOf("zmensit")>-1)
 			{
 				string stup = name.Substring(name.IndexOf("zmensit")+7,2) ;
-				float fl = int.Parse(stup);
-				wrapper.transform.localScale/=fl;
+				float delitel = int.Parse(stup);
+				novy_objekt.transform.localScale/=delitel;
 			}
 			
 
@@ -209,7 +209,7 @@ public class mys_detektor : MonoBehaviour {
 			for(int i = obdlznik2.childCount -1; i >=0 ; i--)
 			{
 				Transform child = obdlznik2.GetChild(i);
-				child.SetParent(editacia.transform, true);
+				child.SetParent(editacia, true);
 			}
 
 			Camera.main.GetComponent<drag_camera_skript>().enabled=true;
@@ -230,7 +230,7 @@ if (Physics2D.Raycast(menu_camera.ScreenToWorldPoint(Input.mousePosition), Vecto
 			for(int i = obdlznik2.childCount -1; i >=0 ; i--)
 			{
 				Transform child = obdlznik2.GetChild(i);
-				child.SetParent(editacia.transform, true);
+				child.SetParent(editacia, true);
 			}
 	
 			transform.parent=transformator;

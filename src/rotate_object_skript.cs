@@ -76,7 +76,7 @@ public 	int pocet_kliknuti_rotate;
 		Vector3 mouse = new Vector3(Input.mousePosition.x,Input.mousePosition.y,screenPoint.z);
         Vector3 f = Camera.main.ScreenToWorldPoint(mouse);
 
-		float uhol=Mathf.Atan2(f.y-transform.parent.position.y, f.x-transform.parent.position.x) * 180 / Mathf.PI;
+		float uhol=Mathf.Atan2(f.y-transform.parent.position.y, f.x-transform.parent.position.x) * Mathf.Rad2Deg;
 
 pocet_kliknuti_rotate++;
 print("pocet_kliknuti_rotate :"+pocet_kliknuti_rotate);
@@ -106,7 +106,7 @@ print("pov_uhol:"+pov_uhol);
 		Camera.main.GetComponent<drag_camera_skript>().obdlznik.GetComponent<Collider>().enabled=false;
 		Vector3 mouse = new Vector3(Input.mousePosition.x,Input.mousePosition.y,screenPoint.z);
         Vector3 f = Camera.main.ScreenToWorldPoint(mouse)+offset;
-		float uhol=Mathf.Atan2(f.y-transform.parent.position.y, f.x-transform.parent.position.x) * 180 / Mathf.PI;
+		float uhol=Mathf.Atan2(f.y-transform.parent.position.y, f.x-transform.parent.position.x) * Mathf.Rad2Deg;
 
 		uhol+=pov_uhol;
 

@@ -28,8 +28,8 @@ public class scale_object_skript : MonoBehaviour
     void Start()
     {
         ikona_move = GameObject.Find("ikony").transform.Find("ikona_move");
-        ikona_right = ikona_move.Find("ikona_right").transform;
-        ikona_left = ikona_move.Find("ikona_left").transform;
+        ikona_right = ikona_move.Find("ikona_right");
+        ikona_left = ikona_move.Find("ikona_left");
 
 
 
@@ -78,7 +78,7 @@ public class scale_object_skript : MonoBehaviour
         skalar.transform.parent = obdlznik2;
         skalar.name = "skalar";
         skalar.transform.localPosition = Vector3.zero;
-        skalar.transform.rotation = obdlznik2.transform.rotation;
+        skalar.transform.rotation = obdlznik2.rotation;
 
         if (obdlznik2.childCount == 4) //obdlznik2 ma 4 deti, setka + skalar 
         {
@@ -122,8 +122,8 @@ public class scale_object_skript : MonoBehaviour
 
 
 
-        float r1 = 1;
-        float r2 = 1;
+        float pomer_x = 1;
+        float pomer_y = 1;
 
         bool je_obed = false;
 
@@ -136,12 +136,12 @@ public class scale_object_skript : MonoBehaviour
 
 
 
-        r1 = obdlznik.InverseTransformPoint(end_point).x / obdlznik.InverseTransformPoint(start_point).x;
-        r2 = obdlznik.InverseTransformPoint(end_point).y / obdlznik.InverseTransformPoint(start_point).y;
+        pomer_x = obdlznik.InverseTransformPoint(end_point).x / obdlznik.InverseTransformPoint(start_point).x;
+        pomer_y = obdlznik.InverseTransformPoint(end_point).y / obdlznik.InverseTransformPoint(start_point).y;
 
 
         float min_velkost = 0.01f;
-        if ((start_scale.x * r1) < min_velkost * 3 && (start_scale.y * r2) < min_velkost * 3)
+        if ((start_scale.x * pomer_x) < min_velkost * 3 && (start_scale.y * pomer_y) < min_velkost * 3)
         {
             ikona_move.GetComponent<SpriteRenderer>().enabled = false;
         }
@@ -149,34 +149,34 @@ public class scale_object_skript : MonoBehaviour
         {
             ikona_move.GetComponent<SpriteRenderer>().enabled = true;
         }
-        if ((start_scale.x * r1) < min_velkost)
+        if ((start_scale.x * pomer_x) < min_velkost)
         {
-            r1 = min_velkost / start_scale.x;
+            pomer_x = min_velkost / start_scale.x;
         }
-        if ((start_scale.y * r2) < min_velkost)
+        if ((start_scale.y * pomer_y) < min_velkost)
         {
-            r2 = min_velkost / start_scale.y;
+            pomer_y = min_velkost / start_scale.y;
         }
 
         //ak treba zachovat pomer stran pri edit prvku
         if (drag_camera_skript.selected.GetComponent<vlastnosti_obj>().moj_keep_ratio)
         {
-            if (r1 > r2)
+            if (pomer_x > pomer_y)
             {
-                r2 = r1;
+                pomer_y = pomer_x;
             }
 
-            if (r2 > r1)
+            if (pomer_y > pomer_x)
             {
-                r1 = r2;
+                pomer_x = pomer_y;
             }
         }
 
 
 
 
-        obdlznik.localScale = new Vector3(start_scale.x * r1, start_scale.y * r2, start_scale.z);
-        skalar.transform.localScale = new Vector3(r1, r2, 100f) / 100;
+        obdlznik.localScale = new Vector3(start_scale.x * pomer_x, start_scale.y * pomer_y, start_scale.z);
+        skalar.transform.localScale = new Vector3(pomer_x, pomer_y, 100f) / 100;
     }
 
     private void OnMouseUp()

@@ -112,10 +112,10 @@ public class vlastnosti_obj : MonoBehaviour {
 		if (connected_body!=null)
 		{
 			GetComponent<LineRenderer>().enabled=true;
-			Vector3[] mary = new Vector3[2];
-			mary[0]=transform.position;
-			mary[1]=connected_body.position;
-			GetComponent<LineRenderer>().SetPositions(mary);
+			Vector3[] konce_ciary = new Vector3[2];
+			konce_ciary[0]=transform.position;
+			konce_ciary[1]=connected_body.position;
+			GetComponent<LineRenderer>().SetPositions(konce_ciary);
 
 
 			// ukazuju limit jointov
@@ -140,8 +140,8 @@ public class vlastnosti_obj : MonoBehaviour {
 					{
 						obr_limit_lower.gameObject.SetActive(true);
 						obr_limit_upper.gameObject.SetActive(true);
-						obr_limit_lower.transform.localPosition=new Vector3(-0.7f,vars.lower_range*transform.lossyScale.x*0.8f,0);
-						obr_limit_upper.transform.localPosition=new Vector3(-0.7f,vars.upper_range*transform.lossyScale.x*0.8f,0);
+						obr_limit_lower.localPosition=new Vector3(-0.7f,vars.lower_range*transform.lossyScale.x*0.8f,0);
+						obr_limit_upper.localPosition=new Vector3(-0.7f,vars.upper_range*transform.lossyScale.x*0.8f,0);
 					}
 					else {
 						obr_limit_lower.gameObject.SetActive(false);

@@ -10,7 +10,7 @@ public class vytvor_panka_skript : MonoBehaviour
     Transform nearest_right_vlajka;
     [Tooltip ("ak 0 tak sa ignoruje")]
     public int nutena_podlevelka = 0;
-    public static int ppp;
+    public static int aktualna_podlevelka;
 
     void Awake()
     {
@@ -23,29 +23,29 @@ public class vytvor_panka_skript : MonoBehaviour
 
     public void vytvor()
     {
-        int pp = _menu.podlevelka(_menu.hrana_levelka);
+        int podlevelka = _menu.podlevelka(_menu.hrana_levelka);
 
-        print("<color=red>vytvaram, podlevelka:" + pp);
+        print("<color=red>vytvaram, podlevelka:" + podlevelka);
 
         if (nutena_podlevelka != 0)
         {
             print("<color=green>NUTENA PODLEVELKA!!!  "+ nutena_podlevelka+ "</color>");
-            pp = nutena_podlevelka;
+            podlevelka = nutena_podlevelka;
         }
 
         if (_menu.whole_stage_level != 0)
         {
-            pp = _menu.whole_stage_level;
+            podlevelka = _menu.whole_stage_level;
         }
 
-        if (pp ==0 || pp == 7)
-        { pp = 1; }
+        if (podlevelka ==0 || podlevelka == 7)
+        { podlevelka = 1; }
 
 
 
-        ppp = pp;
+        aktualna_podlevelka = podlevelka;
 
-        obrys_panka = GameObject.Find("panko_obrys0"+ pp).transform;
+        obrys_panka = GameObject.Find("panko_obrys0"+ podlevelka).transform;
 
         Vector3 poz = new Vector3(obrys_panka.position.x, obrys_panka.position.y, 0);
         GameObject go = Instantiate(Resources.Load("panko", typeof(GameObject)), poz, Quaternion.Euler(Vector3.zero)) as GameObject;

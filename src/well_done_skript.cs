@@ -20,7 +20,7 @@ public class well_done_skript : MonoBehaviour
 	/// </summary>
 	public int cas_limit()
 	{
-		return limity[vytvor_panka_skript.ppp - 1];
+		return limity[vytvor_panka_skript.aktualna_podlevelka - 1];
 	}
 
 	public void iba_vypis_info_menu()

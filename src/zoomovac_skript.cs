@@ -54,7 +54,7 @@ public class zoomovac_skript : MonoBehaviour
 			awe.rychlost_svengu = 0.3f;
 			awe.target = this.transform.parent.Find("zoom_bod").gameObject;
 
-			// zmenim border_right
+			// zmenim border_right_docasny
 			awe.border_right_docasny = this.transform.parent.Find("zoom_bod").position.x;
 
 
