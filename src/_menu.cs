@@ -2,9 +2,9 @@
  * Runs the main menu: it restores saved progress from PlayerPrefs, shows the title buttons, level
  * grid, hero picker and options, help and cheat panels by tweening RectTransforms with LeanTween,
  * and starts levels. Progress is held in public static fields and arrays, so it lives on across
- * scene loads, and uloz_hru writes it back. Start finds the UI objects by name. It begins loading
- * "_scene_medzi" in the background with activation held back, then 0.1 s later loads or seeds the
- * save and fills the totals. Picking a level stores the target scene name in scena_po_medziscene,
+ * scene loads, and uloz_hru writes it back. Start finds the UI objects by name; 0.1 s later it
+ * begins loading "_scene_medzi" in the background with activation held back, and loads or seeds
+ * the save and fills the totals. Picking a level stores the target scene name in scena_po_medziscene,
  * and spusti_nacitanu_scenu fades a cover to opaque before it releases the held scene.
  */
 using System.Collections;
@@ -132,27 +132,27 @@ public class _menu : MonoBehaviour
     /// <summary>
     /// Three '0' characters, one for each star slot of a level.
     /// </summary>
-    private static string stx = "000";
+    private static string bez_hviezd = "000";
     /// <summary>
     /// 160 entries, one per level index (level minus 1). Each character marks one star, and any
     /// character other than '0' counts as earned: "101" shows stars 1 and 3 and adds 2 to stars.
     /// </summary>
-    public static string[] pole_hviezdy = { stx,stx,stx,stx,stx,stx,stx,stx,stx,stx,
-        stx,stx,stx,stx,stx,stx,stx,stx,stx,stx,
-        stx,stx,stx,stx,stx,stx,stx,stx,stx,stx,
-        stx,stx,stx,stx,stx,stx,stx,stx,stx,stx,
-        stx,stx,stx,stx,stx,stx,stx,stx,stx,stx,
-        stx,stx,stx,stx,stx,stx,stx,stx,stx,stx,
-        stx,stx,stx,stx,stx,stx,stx,stx,stx,stx,
-        stx,stx,stx,stx,stx,stx,stx,stx,stx,stx,
-        stx,stx,stx,stx,stx,stx,stx,stx,stx,stx,
-        stx,stx,stx,stx,stx,stx,stx,stx,stx,stx,
-        stx,stx,stx,stx,stx,stx,stx,stx,stx,stx,
-        stx,stx,stx,stx,stx,stx,stx,stx,stx,stx,
-        stx,stx,stx,stx,stx,stx,stx,stx,stx,stx,
-        stx,stx,stx,stx,stx,stx,stx,stx,stx,stx,
-        stx,stx,stx,stx,stx,stx,stx,stx,stx,stx,
-        stx,stx,stx,stx,stx,stx,stx,stx,stx,stx};
+    public static string[] pole_hviezdy = { bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,
+        bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,
+        bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,
+        bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,
+        bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,
+        bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,
+        bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,
+        bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,
+        bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,
+        bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,
+        bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,
+        bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,
+        bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,
+        bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,
+        bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,
+        bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd,bez_hviezd};
     /// <summary>
     /// The score for each level, indexed like pole_hviezdy and summed into score.
     /// </summary>
@@ -286,7 +286,7 @@ public class _menu : MonoBehaviour
     }
 
     /// <summary>
-    /// Raises the reached level to 70, saves, and reloads the active scene so the grid is rebuilt
+    /// Sets the reached level to 70, saves, and reloads the active scene so the grid is rebuilt
     /// from the new value.
     /// </summary>
     public void unlock_all_levels()
@@ -310,9 +310,9 @@ public class _menu : MonoBehaviour
         pocet_gems = 0;
         hra_ulozena = false;
 
-        //prevzuk
+        //pre zvuk
         ps = GameObject.Find("Canvas/gramec").GetComponent<PlaySound>();
-        //prevzuk
+        //pre zvuk
 
         tit1 = GameObject.Find("titulok").GetComponent<RectTransform>();
         play1 = GameObject.Find("play_btn").GetComponent<RectTransform>();
@@ -888,8 +888,7 @@ public class _menu : MonoBehaviour
     /// </summary>
     public static int stage(int lev)
     {
-        int st = Mathf.RoundToInt((lev - 1)/7) + 1;
-        return st;
+        return Mathf.RoundToInt((lev - 1)/7) + 1;
     }
 
     /// <summary>
@@ -916,12 +915,12 @@ public class _menu : MonoBehaviour
 
     public static bool is_whole_stage()
     {
-        bool ff = false;
+        bool je_cely_stage = false;
         if(whole_stage_level != 0)
         {
-            ff = true;
+            je_cely_stage = true;
         }
-        return ff;
+        return je_cely_stage;
     }
 
     /// <summary>
@@ -930,8 +929,7 @@ public class _menu : MonoBehaviour
     public static int current_epoch_time()
     {
         System.DateTime epochStart = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
-        var cur_time = (System.DateTime.UtcNow - epochStart).TotalSeconds;
-        return (int)cur_time;
+        return (int)(System.DateTime.UtcNow - epochStart).TotalSeconds;
     }
 
     /// <summary>

@@ -17,9 +17,7 @@ public class _moje
 
     public static int random_range(int od_vratane, int do_vratane)
     {
-        int x = UnityEngine.Random.Range(od_vratane, do_vratane+1);
-        x = Mathf.FloorToInt(x);
-        return x;
+        return UnityEngine.Random.Range(od_vratane, do_vratane+1);
     }
 
     public static Vector3 uhol_inspector(GameObject go)
@@ -70,23 +68,23 @@ public class _moje
 
     public static bool on_screen(Transform target, float offset)
     {
-        float camDistance = 2f * Camera.main.orthographicSize;
-        float camWidth = camDistance * Camera.main.aspect;
+        float camHeight = 2f * Camera.main.orthographicSize;
+        float camWidth = camHeight * Camera.main.aspect;
 
         float camX = Camera.main.transform.position.x;
         float camY = Camera.main.transform.position.y;
         float camRightBorder = camX + (camWidth * 0.5f);
         float camLeftBorder = camX - (camWidth * 0.5f);
-        float camTopBorder = camY + (camDistance * 0.5f);
-        float camBottomBorder = camY - (camDistance * 0.5f);
+        float camTopBorder = camY + (camHeight * 0.5f);
+        float camBottomBorder = camY - (camHeight * 0.5f);
 
-        float camRighttDistance = camRightBorder - target.position.x + offset;
+        float camRightDistance = camRightBorder - target.position.x + offset;
         float camLeftDistance = target.position.x - camLeftBorder + offset;
         float camTopDistance = camTopBorder - target.position.y + offset;
         float camBottomDistance = target.position.y - camBottomBorder + offset;
 
         bool istota_je_na_obrazovke = false;
-        if (camRighttDistance > 0f && camLeftDistance > 0 && camTopDistance > 0 && camBottomDistance>0 )
+        if (camRightDistance > 0f && camLeftDistance > 0 && camTopDistance > 0 && camBottomDistance>0 )
         {
             istota_je_na_obrazovke = true;
         }

@@ -18,10 +18,10 @@ public class typ_skript : MonoBehaviour
 
         if (name == "torso")
         {
-            int b = 0;
+            int posun_poradia = 0;
             if (_menu.typ==1||_menu.typ==3||_menu.typ==4||_menu.typ==5||_menu.typ==6)
             {
-                b = 450;
+                posun_poradia = 450;
             }
 
             
@@ -32,7 +32,7 @@ public class typ_skript : MonoBehaviour
                 if (t.name.IndexOf("neck") == -1 && t.name.IndexOf("leg") == -1)
                 {
                     pripocet++;
-                    t.GetComponent<Renderer>().sortingOrder = (default_sortingorder+b) + pripocet;
+                    t.GetComponent<Renderer>().sortingOrder = (default_sortingorder + posun_poradia) + pripocet;
                 }
                 if (t.name == "neck")
                 {
@@ -46,10 +46,10 @@ public class typ_skript : MonoBehaviour
 
         if (name == "head")
         {
-            int c = 0;
+            int posun_poradia = 0;
             if (_menu.typ == 1 || _menu.typ == 2 || _menu.typ == 5 || _menu.typ == 6)
             {
-                c = 460;
+                posun_poradia = 460;
             }
 
             Transform[] boneTransforms = GetComponentsInChildren<Transform>(true);
@@ -59,17 +59,17 @@ public class typ_skript : MonoBehaviour
                 if (t.name.IndexOf("neck") == -1 && t.name.IndexOf("leg") == -1 && t.name.IndexOf("oko") == -1 && t.GetComponent<Renderer>()!=null)
                 {
                     pripocet++;
-                    t.GetComponent<Renderer>().sortingOrder = (default_sortingorder + c) + pripocet;
+                    t.GetComponent<Renderer>().sortingOrder = (default_sortingorder + posun_poradia) + pripocet;
                 }
             }
         }
 
         if (name.IndexOf("foot") > -1)
         {
-            int b = 0;
+            int posun_poradia = 0;
             if (_menu.typ == 2)
             {
-                b = 150;
+                posun_poradia = 150;
             }
 
             Transform[] boneTransforms = GetComponentsInChildren<Transform>(true);
@@ -79,7 +79,7 @@ public class typ_skript : MonoBehaviour
                 if (t.name.IndexOf("neck") == -1 && t.name.IndexOf("leg") == -1 && t.name.IndexOf("oko") == -1 && t.GetComponent<Renderer>() != null)
                 {
                     pripocet++;
-                    t.GetComponent<Renderer>().sortingOrder = (default_sortingorder + b) + pripocet;
+                    t.GetComponent<Renderer>().sortingOrder = (default_sortingorder + posun_poradia) + pripocet;
                 }
             }
         }
