@@ -28,8 +28,7 @@ public class Buoyancy : MonoBehaviour
     {       
         if (isInWater)
         {
-            Vector3 v = Vector3.up * UpwardForce;
-            GetComponent<Rigidbody>().AddForce(v, ForceMode.Acceleration);
+            GetComponent<Rigidbody>().AddForce(Vector3.up * UpwardForce, ForceMode.Acceleration);
         }
     }
 

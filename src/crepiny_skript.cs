@@ -56,13 +56,13 @@ public class crepiny_skript : MonoBehaviour
 
     void zahraj()
     {   
-        List<string> nz = new List<string>();
-        foreach (Transform item in transform.Find("gramec").transform)
+        List<string> nazvy_zvukov = new List<string>();
+        foreach (Transform item in transform.Find("gramec"))
         {
-            nz.Add(item.name);
+            nazvy_zvukov.Add(item.name);
         }
-        int r = _moje.random_range(0, nz.Count - 1);
-        ps.zahraj_shot(nz[r]);
+        int r = _moje.random_range(0, nazvy_zvukov.Count - 1);
+        ps.zahraj_shot(nazvy_zvukov[r]);
     }
 
 }

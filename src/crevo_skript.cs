@@ -27,7 +27,7 @@ public class crevo_skript : MonoBehaviour
 
     
 
-    // Update is called once per frame
+    // FixedUpdate is called once per physics step
     void FixedUpdate()
     {        
         cas_posledneho_hrania += Time.deltaTime;

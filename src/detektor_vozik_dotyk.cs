@@ -26,7 +26,7 @@ public class detektor_vozik_dotyk : MonoBehaviour
         vozik = transform.parent.GetComponent<Rigidbody>();
     }
 
-    // Update is called once per frame
+    // FixedUpdate is called once per physics step
     void FixedUpdate()
     {
         float x = 1;

@@ -27,7 +27,7 @@ public class detektor_vytah_dotyk : MonoBehaviour
         vs = transform.parent.GetComponent<vytah_skript>();
     }
 
-    // Update is called once per frame
+    // FixedUpdate is called once per physics step
     void FixedUpdate()
     {
         if (vs.faza < 2)

@@ -15,13 +15,13 @@ public class dotyk_drtenie2 : MonoBehaviour
     public List<Collider> objekty = new List<Collider>();
     public int pocet_drtiacich_cyklov;
     float casik = 0.25f;
-    Vector3 detektor_drtenia1;    
+    Vector3 stred_kapsly;    
 
     // Start is called before the first frame update
     void Start()
     {
         kapsla = GetComponent<CapsuleCollider>();
-        detektor_drtenia1 = kapsla.center;
+        stred_kapsly = kapsla.center;
         
     }
 
@@ -80,7 +80,7 @@ public class dotyk_drtenie2 : MonoBehaviour
         {
             if (item != null)
             {
-                if (item.bounds.Contains(kapsla.transform.TransformPoint(detektor_drtenia1)))
+                if (item.bounds.Contains(kapsla.transform.TransformPoint(stred_kapsly)))
                 {
                     doslo_k_drteniu = true;
                 }                

@@ -1,7 +1,7 @@
 /*
  * Turns any contact with a ragdoll limb into death. Trigger and collision contacts both go through
  * vyhodnot, which marks the character found at panko as dead and shows its blood. Hand, head and
- * foot parts are then thrown downward, and after a short delay their napatie_skript life is set to
+ * foot parts are then thrown downward while smrt_pri_pade is set, and after a short delay their napatie_skript life is set to
  * zero. panko is looked up once in Start, so the ragdoll must exist by then.
  */
 using System;
@@ -55,8 +55,8 @@ public class kolizia_smrt : MonoBehaviour
                     panko.transform.Find("head/krv").gameObject.SetActive(true);
                 }
                 //zapni vsetko dole s krvou
-                Transform[] query = other.gameObject.GetComponentsInChildren<Transform>();
-                foreach (Transform item in query)
+                Transform[] casti = other.gameObject.GetComponentsInChildren<Transform>();
+                foreach (Transform item in casti)
                 {
                     if (item.name.IndexOf("krv")>-1)
                     {

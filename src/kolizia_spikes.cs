@@ -37,8 +37,8 @@ public class kolizia_spikes : MonoBehaviour
                 }
 
                 //zapni vsetko dole s krvou
-                Transform[] query=other.gameObject.GetComponentsInChildren<Transform>();
-                foreach (Transform item in query)
+                Transform[] casti=other.gameObject.GetComponentsInChildren<Transform>();
+                foreach (Transform item in casti)
                 {
                     if (item.name.IndexOf("krv")>-1)
                     {
@@ -50,19 +50,19 @@ public class kolizia_spikes : MonoBehaviour
 
                 // The joint is added to the limb, not to the spike, and points back at the spike
                 // through connectedBody.
-                ConfigurableJoint jaso= koncatina.gameObject.AddComponent<ConfigurableJoint>();
-                jaso.xMotion = ConfigurableJointMotion.Limited;
-                jaso.yMotion = ConfigurableJointMotion.Limited;
-                jaso.zMotion = ConfigurableJointMotion.Limited;
-                jaso.angularZMotion = ConfigurableJointMotion.Limited;
+                ConfigurableJoint klb= koncatina.gameObject.AddComponent<ConfigurableJoint>();
+                klb.xMotion = ConfigurableJointMotion.Limited;
+                klb.yMotion = ConfigurableJointMotion.Limited;
+                klb.zMotion = ConfigurableJointMotion.Limited;
+                klb.angularZMotion = ConfigurableJointMotion.Limited;
 
                 // The joint breaks once a force over 2500 or a torque over 650 acts on it, and
                 // that frees the limb from the spike.
-                jaso.breakForce = 2500;
-                jaso.breakTorque = 650;
-                jaso.projectionMode = JointProjectionMode.PositionAndRotation;
-                jaso.projectionDistance = 0f;
-                jaso.projectionAngle = 0f;
+                klb.breakForce = 2500;
+                klb.breakTorque = 650;
+                klb.projectionMode = JointProjectionMode.PositionAndRotation;
+                klb.projectionDistance = 0f;
+                klb.projectionAngle = 0f;
 
 
                 if (rb == null && transform.parent != null) {
@@ -73,7 +73,7 @@ public class kolizia_spikes : MonoBehaviour
                 }
                 // If none of the three levels had a Rigidbody, connectedBody stays null, and Unity
                 // then anchors the joint to the world instead.
-                jaso.connectedBody = rb;
+                klb.connectedBody = rb;
 
 
                 if (other.name.IndexOf("hand")>-1 || other.name.IndexOf("head")>-1 || other.name.IndexOf("foot")>-1)

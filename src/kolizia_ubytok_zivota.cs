@@ -7,7 +7,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-//na votrelenie a smrt cez skenu
+//na ubytok zivota pri dotyku
 public class kolizia_ubytok_zivota : MonoBehaviour
 {
     private Rigidbody rb;
@@ -52,7 +52,7 @@ public class kolizia_ubytok_zivota : MonoBehaviour
                     Rigidbody crb = collision.gameObject.GetComponent<Rigidbody>();
                     // This is the direction from the hazard to the part, flattened to XY. An
                     // offset of (3,4) gives (0.6,0.8) and so a velocity of (12,16,0).
-                    Vector2 smer = (Vector2)(crb.position - this.transform.position).normalized;
+                    Vector2 smer = (crb.position - this.transform.position).normalized;
                     crb.velocity = smer * 20;
                 }
             }
@@ -65,7 +65,7 @@ public class kolizia_ubytok_zivota : MonoBehaviour
             if (odhod_pri_dotyku == true)
             {
                 Rigidbody crb = collision.gameObject.GetComponent<Rigidbody>();
-                Vector2 smer = (Vector2)(crb.position - this.transform.position).normalized;
+                Vector2 smer = (crb.position - this.transform.position).normalized;
                 crb.velocity = smer * 60;
             }
         }

@@ -10,7 +10,7 @@ public class max_linear_velocity : MonoBehaviour {
         rb = GetComponent<Rigidbody>();
     }
 	
-	// Update is called once per frame
+	// FixedUpdate is called once per physics step
 	void FixedUpdate () {
 
         if(rb.velocity.magnitude > max)

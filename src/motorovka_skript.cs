@@ -48,12 +48,12 @@ public class motorovka_skript : MonoBehaviour
             if (contact.otherCollider.tag == "koncatina" || contact.otherCollider.tag == "ud")
             {
                 Rigidbody rb = contact.otherCollider.GetComponent<Rigidbody>();
-                Vector2 siperka_smer = (rb.position - transform.position).normalized;
-                rb.velocity = siperka_smer * 20f;
+                Vector2 smer = (rb.position - transform.position).normalized;
+                rb.velocity = smer * 20f;
                 Camera.main.GetComponent<Awesome2DCamera>().shakeDuration = 0.5f;
                 Camera.main.GetComponent<Awesome2DCamera>().shakeAmount = 0.08f;
                 striekacka.position = contact.point;
-                striekacka.rotation = Quaternion.LookRotation(siperka_smer);
+                striekacka.rotation = Quaternion.LookRotation(smer);
                 striekacka.GetComponent<ParticleSystem>().Play();
 
                 if (!zvuk_spusteny)
@@ -91,7 +91,7 @@ public class motorovka_skript : MonoBehaviour
 
                     if (!mc.mrtvy)
                     {
-                        Vector2 siperka_smer = (transform.position - contact.otherCollider.transform.position).normalized;
+                        Vector2 smer = (transform.position - contact.otherCollider.transform.position).normalized;
 
                         if (contact.otherCollider.GetComponent<napatie_bike>() != null)
                         {
@@ -118,7 +118,7 @@ public class motorovka_skript : MonoBehaviour
                             contact.otherCollider.transform.parent.GetComponent<pogo_skript>().vysadni_z_biku();
                         }
 
-                        contact.otherCollider.GetComponent<Rigidbody>().velocity = siperka_smer * -20f;
+                        contact.otherCollider.GetComponent<Rigidbody>().velocity = smer * -20f;
                     }
 
                     ps.zahraj("pila_iskra");

@@ -43,7 +43,7 @@ public class napatie_cart : MonoBehaviour
         nastav_hodnoty();
     }
 
-    // Update is called once per frame
+    // FixedUpdate is called once per physics step
     void FixedUpdate()
     {
         if (klb == null)

@@ -21,7 +21,7 @@ public class vytah_skript : MonoBehaviour
         joint = GetComponent<ConfigurableJoint>();        
     }
 
-    // Update is called once per frame
+    // FixedUpdate is called once per physics step
     void FixedUpdate()
     {        
         if (faza_zaloha != faza)

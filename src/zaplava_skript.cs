@@ -45,7 +45,7 @@ public class zaplava_skript : MonoBehaviour
 		}
 
 
-		// pri dosiahnuti urcitej vysky, voda sa item zastavi
+		// pri dosiahnuti urcitej vysky sa voda zastavi
 		if (transform.position.y >= vrchna_poloha)
 		{
 			GetComponent<Rigidbody>().isKinematic = true;
@@ -88,7 +88,7 @@ public class zaplava_skript : MonoBehaviour
 						// force, rotation or timer.
 						if (collider.GetComponent<ConstantForce>() == null)
 						{
-							ConstantForce cf = collider.gameObject.AddComponent(typeof(ConstantForce)) as ConstantForce;
+							ConstantForce cf = collider.gameObject.AddComponent<ConstantForce>();
 							cf.force = Vector2.up*3;
 
 							LeanTween.rotateZ(panko.gameObject, 90, 3);
