@@ -8,9 +8,9 @@ public class maska_skript : MonoBehaviour
 
     private void Start()
     {
-        Material materialNeologo = new Material(Resources.Load("maska/sprite_masked", typeof(Material)) as Material);
-        materialNeologo.renderQueue += 1;
-        GetComponent<SpriteRenderer>().material = materialNeologo;
+        Material material_maskovany = new Material(Resources.Load<Material>("maska/sprite_masked"));
+        material_maskovany.renderQueue += 1;
+        GetComponent<SpriteRenderer>().material = material_maskovany;
 
 
 
@@ -20,15 +20,15 @@ public class maska_skript : MonoBehaviour
 
         if (mask_visible)
         {
-            Material materialNeologo2 = new Material(Resources.Load("maska/sprite_mask", typeof(Material)) as Material);
-            materialNeologo2.renderQueue += 1;
-            maska.material = materialNeologo2;
+            Material material_masky = new Material(Resources.Load<Material>("maska/sprite_mask"));
+            material_masky.renderQueue += 1;
+            maska.material = material_masky;
         }
         else
         {
-            Material materialNeologo2 = new Material(Resources.Load("maska/sprite_mask_collor_off", typeof(Material)) as Material);
-            materialNeologo2.renderQueue += 1;
-            maska.material = materialNeologo2;
+            Material material_masky = new Material(Resources.Load<Material>("maska/sprite_mask_collor_off"));
+            material_masky.renderQueue += 1;
+            maska.material = material_masky;
         }
 
 

@@ -7,28 +7,28 @@ using UnityEngine;
 public class zrenicka_skript : MonoBehaviour
 {
 	Transform zrenicka;
-	Transform panko;
+	Transform hlava;
 
 	// Start is called before the first frame update
 	void Start()
     {
 		zrenicka = transform.Find("zrenicka");	
-		panko = GameObject.Find("panko/ragdoll_panko/head").transform;
+		hlava = GameObject.Find("panko/ragdoll_panko/head").transform;
     }
 
 
     void Update()
     {
-		Vector2 pozicia;
+		Vector2 smer;
 		float uhol;
 
-		pozicia.x = zrenicka.position.x - panko.position.x;
-		pozicia.y = zrenicka.position.y - panko.position.y;
+		smer.x = zrenicka.position.x - hlava.position.x;
+		smer.y = zrenicka.position.y - hlava.position.y;
 
 
 		// For example, pupil at (0,0) with head at (-1,0) gives (1,0), so 0°. A head straight
 		// below the pupil gives 90°.
-		uhol = Mathf.Atan2(pozicia.y, pozicia.x) * Mathf.Rad2Deg;
+		uhol = Mathf.Atan2(smer.y, smer.x) * Mathf.Rad2Deg;
 
 
 		zrenicka.rotation = Quaternion.Euler(0,0,uhol);
