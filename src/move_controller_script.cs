@@ -65,8 +65,8 @@ public class move_controller_script : MonoBehaviour
     private bool prisavka_zadna2;
     private ConstantForce prisavka_predna_force;
     private ConstantForce prisavka_zadna_force;
-    private CapsuleCollider bc_predny;
-    private CapsuleCollider bc_zadny;
+    private CapsuleCollider kapsula_predna;
+    private CapsuleCollider kapsula_zadna;
     public CapsuleCollider cap;
     public static GameObject[] pole_flip;
     public static GameObject[] pole_bike;
@@ -141,8 +141,8 @@ public class move_controller_script : MonoBehaviour
     public float moment_odpadnutia;
     public static float trvanie_odpadnutia;
     private float trvanie_odpadnutia_zaloha;
-    private int id;
-    private int id22;
+    private int id_skoku;
+    private int id_vypnutia_noh;
     
 	// Use this for initialization
 	private void Awake ()
@@ -170,16 +170,16 @@ public class move_controller_script : MonoBehaviour
         prisavka_predna_force = GameObject.Find("front_foot_r").GetComponent<ConstantForce>();
         prisavka_zadna_force = GameObject.Find("back_foot_r").GetComponent<ConstantForce>();
         panko_script = GameObject.Find("animacia_panko").GetComponent<pankoControllerScript>();
-        bc_predny = GameObject.Find("front_foot_r").GetComponent<CapsuleCollider>();
-        bc_zadny = GameObject.Find("back_foot_r").GetComponent<CapsuleCollider>();
+        kapsula_predna = GameObject.Find("front_foot_r").GetComponent<CapsuleCollider>();
+        kapsula_zadna = GameObject.Find("back_foot_r").GetComponent<CapsuleCollider>();
         anim = GameObject.Find("animacia_panko").GetComponent<Animator>();
         pole_flip = GameObject.FindGameObjectsWithTag("koncatina");
         pole_bike = GameObject.FindGameObjectsWithTag("bike");
         pole_flip_vratane_udov = GameObject.FindGameObjectsWithTag("koncatina");
         pole_creva = GameObject.FindGameObjectsWithTag("ud");
-        foreach (GameObject kakal in pole_creva)
+        foreach (GameObject crevo in pole_creva)
         {
-            kakal.transform.parent.gameObject.SetActive(false);
+            crevo.transform.parent.gameObject.SetActive(false);
         }
         torso_trans = GameObject.Find("torso").GetComponent<Transform>();
         torso_rb = GameObject.Find("torso").GetComponent<Rigidbody>();
@@ -217,17 +217,17 @@ public class move_controller_script : MonoBehaviour
             ps = hlava.Find("gramec").GetComponent<PlaySound>();
         }
 
-        front_hand = GameObject.Find("ragdoll_panko/front_hand").gameObject;
-        back_hand = GameObject.Find("ragdoll_panko/back_hand").gameObject;
-        front_hand_joint = GameObject.Find("ragdoll_panko/front_hand_joint").gameObject;
-        back_hand_joint = GameObject.Find("ragdoll_panko/back_hand_joint").gameObject;
+        front_hand = GameObject.Find("ragdoll_panko/front_hand");
+        back_hand = GameObject.Find("ragdoll_panko/back_hand");
+        front_hand_joint = GameObject.Find("ragdoll_panko/front_hand_joint");
+        back_hand_joint = GameObject.Find("ragdoll_panko/back_hand_joint");
         front_hand_joint.SetActive(false);
         back_hand_joint.SetActive(false);
 
         mc_script = trans.GetComponent<move_controller_script>();
 
-        front_foot = GameObject.Find("ragdoll_panko/front_foot_r").gameObject;
-        back_foot = GameObject.Find("ragdoll_panko/back_foot_r").gameObject;
+        front_foot = GameObject.Find("ragdoll_panko/front_foot_r");
+        back_foot = GameObject.Find("ragdoll_panko/back_foot_r");
         torso_rb = GameObject.Find("torso").GetComponent<Rigidbody>();
 
         cupacik = GameObject.Find("cupacik");
@@ -390,8 +390,8 @@ public class move_controller_script : MonoBehaviour
                 }
             }
 
-            float hh = Mathf.Abs(front_hand_joint.transform.position.x - hlava.position.x);
-            if (hh > 2)
+            float vzd_ruky_x = Mathf.Abs(front_hand_joint.transform.position.x - hlava.position.x);
+            if (vzd_ruky_x > 2)
             {
                 if (Mathf.Abs(trans.eulerAngles.z) > 70 && trvanie_vysenia>0.5f)
                 {
@@ -710,8 +710,8 @@ public class move_controller_script : MonoBehaviour
             prisavka_predna_force.enabled = prisavka_predna2;
             prisavka_zadna_force.enabled = prisavka_zadna2;
 
-            bc_predny.enabled = true;
-            bc_zadny.enabled = true;
+            kapsula_predna.enabled = true;
+            kapsula_zadna.enabled = true;
 
             if (vstavanie == false && spadnuty == false && padanie == false)
             {
@@ -719,21 +719,21 @@ public class move_controller_script : MonoBehaviour
                 {
                     if (rb.velocity.magnitude > 0.25f) // toto by malo zabranit trhavemu pohybu
                     {
-                        bc_predny.enabled = prisavka_predna2;
-                        bc_zadny.enabled = prisavka_zadna2;
+                        kapsula_predna.enabled = prisavka_predna2;
+                        kapsula_zadna.enabled = prisavka_zadna2;
                         cap.enabled = true;
                     }
                     else
                     {
-                        bc_predny.enabled = true;
-                        bc_zadny.enabled = true;
+                        kapsula_predna.enabled = true;
+                        kapsula_zadna.enabled = true;
                         cap.enabled = true;
                     }
                 }
                 else
                 {
-                    bc_predny.enabled = true;
-                    bc_zadny.enabled = true;
+                    kapsula_predna.enabled = true;
+                    kapsula_zadna.enabled = true;
                     cap.enabled = true;
                 }
 
@@ -748,8 +748,8 @@ public class move_controller_script : MonoBehaviour
             }
             else
             {
-                bc_predny.enabled = true;
-                bc_zadny.enabled = true;
+                kapsula_predna.enabled = true;
+                kapsula_zadna.enabled = true;
             }
         }
 
@@ -845,9 +845,9 @@ public class move_controller_script : MonoBehaviour
             }
         }
 
-        float rychlost_x = torso_rb.velocity.y;
+        float rychlost_y = torso_rb.velocity.y;
 
-        if (rychlost_x < -9 && faza_fall == 2 && smrt_padom == false)
+        if (rychlost_y < -9 && faza_fall == 2 && smrt_padom == false)
         {
             smrt_padom = true;
             print("smrt_padom = true;");
@@ -859,9 +859,9 @@ public class move_controller_script : MonoBehaviour
 
         if (detektor_padu_skript.vyska_padu > detektor_padu_skript.vyska_faza2 && faza_fall == 1)
         {
-            print("faza_fall = 2 - rychlost padania = " + rychlost_x);
+            print("faza_fall = 2 - rychlost padania = " + rychlost_y);
             faza_fall = 2;
-            if (rychlost_x > -9)
+            if (rychlost_y > -9)
             {
                 zahraj_hurt();
             }
@@ -937,7 +937,7 @@ public class move_controller_script : MonoBehaviour
             return;
         }
 
-        float stred_nohy_x = 0.5f * (bc_predny.transform.position.x + bc_zadny.transform.position.x);
+        float stred_nohy_x = 0.5f * (kapsula_predna.transform.position.x + kapsula_zadna.transform.position.x);
         float stred_torsa_x = torso_trans.TransformPoint(0, 0, 0).x;
         float rozdiel = Mathf.Abs(stred_nohy_x - stred_torsa_x);
         uhol_kapsle = trans.rotation.eulerAngles.z;
@@ -997,9 +997,9 @@ public class move_controller_script : MonoBehaviour
         {
             return;
         }
-        float prva_faza_vstavani = Time.time - moment_odpadnutia;
+        float cas_od_odpadnutia = Time.time - moment_odpadnutia;
 
-        if (prva_faza_vstavani > 8)
+        if (cas_od_odpadnutia > 8)
         {
             if (torso_rb.velocity.magnitude < 5)
             {
@@ -1136,10 +1136,10 @@ public class move_controller_script : MonoBehaviour
 
         foreach (GameObject q in pole_flip)
         {
-            HingeJointTarget npt = q.GetComponent<HingeJointTarget>();
+            HingeJointTarget hjt = q.GetComponent<HingeJointTarget>();
             HingeJoint hj = q.GetComponent<HingeJoint>();
 
-            if (npt != null && hj != null)
+            if (hjt != null && hj != null)
             {
                 if (cas_hj == 0)
                 {
@@ -1237,12 +1237,12 @@ public class move_controller_script : MonoBehaviour
                 if (facing_right)
                 {
                     q.transform.rotation = Quaternion.Euler(0, 0, q.transform.eulerAngles.z);
-                    trans.rotation = Quaternion.Euler(0, 0, trans.transform.eulerAngles.z);
+                    trans.rotation = Quaternion.Euler(0, 0, trans.eulerAngles.z);
                 }
                 else
                 {
                     q.transform.rotation = Quaternion.Euler(0, 180, q.transform.eulerAngles.z);
-                    trans.rotation = Quaternion.Euler(0, 180, trans.transform.eulerAngles.z);
+                    trans.rotation = Quaternion.Euler(0, 180, trans.eulerAngles.z);
                 }
             }
 
@@ -1314,7 +1314,7 @@ public class move_controller_script : MonoBehaviour
         }
         if (aktivuj)
         {
-            LeanTween.cancel(id22); // toto vyplava z privlekania panka za nohu
+            LeanTween.cancel(id_vypnutia_noh); // toto vyplava z privlekania panka za nohu
         }
 
         foreach (GameObject q in pole_nohy)
@@ -1346,9 +1346,9 @@ public class move_controller_script : MonoBehaviour
                 if (dotyk_konzola.konzola_go != null)
                 {
                     LeanTween.cancel(trans.gameObject);
-                    if (id != 0)
+                    if (id_skoku != 0)
                     {
-                        LeanTween.cancel(id);
+                        LeanTween.cancel(id_skoku);
                     }
 
                     trvanie_vysenia = 0;
@@ -1417,7 +1417,7 @@ public class move_controller_script : MonoBehaviour
         }
 
         anim.SetTrigger("goto_skok");
-        id = LeanTween.delayedCall(trans.gameObject, 1.2f, () =>
+        id_skoku = LeanTween.delayedCall(trans.gameObject, 1.2f, () =>
         {
             if (mrtvy == false)
             {
@@ -1578,7 +1578,7 @@ public class move_controller_script : MonoBehaviour
             }
             );
 
-            id22 = LeanTween.delayedCall(3, () =>
+            id_vypnutia_noh = LeanTween.delayedCall(3, () =>
             {
                 aktivuj_nohy(false);
             }).id;
@@ -1690,23 +1690,23 @@ public class move_controller_script : MonoBehaviour
 
     private bool zena()
     {
-        bool genus = false;
+        bool je_zena = false;
         if (_menu.typ == 4 || _menu.typ == 6)
         {
-            genus = true;
+            je_zena = true;
         }
 
-        return genus;
+        return je_zena;
     }
 
     private void nastav_facing_offset()
     {
-        float pomocna = 1;
+        float smer = 1;
         if (facing_right == false)
         {
-            pomocna = -1;
+            smer = -1;
         }
-        LeanTween.value(Camera.main.gameObject, Camera.main.GetComponent<Awesome2DCamera>().facing_offset2, Camera.main.GetComponent<Awesome2DCamera>().facing_offset * pomocna, 0.6f).setOnUpdate((float val) =>
+        LeanTween.value(Camera.main.gameObject, Camera.main.GetComponent<Awesome2DCamera>().facing_offset2, Camera.main.GetComponent<Awesome2DCamera>().facing_offset * smer, 0.6f).setOnUpdate((float val) =>
         {
             Camera.main.GetComponent<Awesome2DCamera>().facing_offset2 = val;
         });
