@@ -75,7 +75,7 @@ public class bike_skript : MonoBehaviour
     private float max_pitch = 0.9f;
     private float scale_pitch = 2.5f;
     private float max_angular_koleso = 8.5f; //maxAngularVelocity kolesa v rigidbody bike
-    private float koeficient_striedana_smeru = 1f; //-1 alebo 1, striedanie smeru postrcenia
+    private float koeficient_striedania_smeru = 1f; //-1 alebo 1, striedanie smeru postrcenia
 
     // Start is called before the first frame update
     void Start()
@@ -263,7 +263,7 @@ public class bike_skript : MonoBehaviour
         if (obsadeny == true && mc.mrtvy == true)
         {
             vysadni_z_biku();
-            kolo2.GetComponent<Rigidbody>().maxAngularVelocity = max_angular_koleso;
+            kolo2.maxAngularVelocity = max_angular_koleso;
         }
 
         cekuj_aktivnost_jointov();
@@ -297,10 +297,10 @@ public class bike_skript : MonoBehaviour
 
         if (obsadeny == true && _game.well_done_vybehlo == false && _game.failed_vybehlo == false)
         {
-            move_y = ovladanie.joystick01_vec().x;
-            move_x = ovladanie.joystick01_vec().y;
+            move_x = ovladanie.joystick01_vec().x;
+            move_y = ovladanie.joystick01_vec().y;
 
-            if (move_y == 1)
+            if (move_x == 1)
             {
                 pedale.angularVelocity = Vector3.forward * -25 * sila / 10;
                 if (kolo1.GetComponent<HingeJoint>())
@@ -309,7 +309,7 @@ public class bike_skript : MonoBehaviour
                     kolo2.AddTorque(Vector3.forward * -100 * sila);
             }
 
-            if (move_y == -1)
+            if (move_x == -1)
             {
                 pedale.angularVelocity = Vector3.forward * 25 * sila / 10;
                 if (kolo1.GetComponent<HingeJoint>())
@@ -319,7 +319,7 @@ public class bike_skript : MonoBehaviour
             }
 
             float velocita = transform.InverseTransformDirection(kostra_rb.velocity).x;
-            if (move_y == 0 || (move_y != 0 && move_y * velocita > 5))//male trenie ak nie je stlacena sipka alebo bike uz ide v smere rychlejsie nez 5
+            if (move_x == 0 || (move_x != 0 && move_x * velocita > 5))//male trenie ak nie je stlacena sipka alebo bike uz ide v smere rychlejsie nez 5
             {
                 if (trenie_male == false)
                 {
@@ -329,7 +329,7 @@ public class bike_skript : MonoBehaviour
                 }
             }
 
-            if (move_y != 0 && trenie_male == true && velocita * move_y < 5) //ak je bike v smere jazdy pomaly, zvys trenie
+            if (move_x != 0 && trenie_male == true && velocita * move_x < 5) //ak je bike v smere jazdy pomaly, zvys trenie
             {
                 trenie_male = false;
                 kolo1.GetComponent<Collider>().sharedMaterial.frictionCombine = PhysicMaterialCombine.Maximum;
@@ -339,14 +339,14 @@ public class bike_skript : MonoBehaviour
             float hodnota_rotacie_kostry = 2.5f;
             kostra_rb.maxAngularVelocity = hodnota_rotacie_kostry;
 
-            if (move_x > 0) //R arrow - naklapas kostru doprava - dopredu
+            if (move_y > 0) //R arrow - naklapas kostru doprava - dopredu
                 kostra_rb.angularVelocity = Vector3.forward * -hodnota_rotacie_kostry * 1.5f;
 
-            if (move_x < 0) //L arrow - naklapas kostru dolava - dozadu
+            if (move_y < 0) //L arrow - naklapas kostru dolava - dozadu
                 kostra_rb.angularVelocity = Vector3.forward * hodnota_rotacie_kostry;
         }
 
-        if (obsadeny == false || move_y == 0)
+        if (obsadeny == false || move_x == 0)
         {
             if (kostra_rb.velocity.magnitude < 10)
                 pedale.angularVelocity = Vector3.forward * 0;
@@ -417,7 +417,7 @@ public class bike_skript : MonoBehaviour
         if (_game.well_done_vybehlo || _game.failed_vybehlo)
             aud.mute = true;
 
-        if (move_y == 0)//zvuk podla rychlosti ked nie je stlacena sipka
+        if (move_x == 0)//zvuk podla rychlosti ked nie je stlacena sipka
         {
             float t = Mathf.InverseLerp(0, 15, current_speed);
             pitch = Mathf.Lerp(0.8f, 1.5f, t);
@@ -499,7 +499,7 @@ public class bike_skript : MonoBehaviour
             if (mc.back_foot_rag.GetComponent<napatie_skript>().mimo_tela == false)
                 back_pedal_joint.SetActive(true);
 
-            kolo2.GetComponent<Rigidbody>().maxAngularVelocity = max_angular_koleso;
+            kolo2.maxAngularVelocity = max_angular_koleso;
 
             LeanTween.delayedCall(0.1f, () =>
             {
@@ -601,7 +601,7 @@ public class bike_skript : MonoBehaviour
             moznost_nasadnut = true;
         });
 
-        kolo2.GetComponent<Rigidbody>().maxAngularVelocity = 0; //nechcem aby sa zadne koleso roztacalo
+        kolo2.maxAngularVelocity = 0; //nechcem aby sa zadne koleso roztacalo
 
         //vratit ovladanie z bike
         if (mc.back_arm_lower_rag.GetComponent<HingeJoint>() != null)
@@ -768,12 +768,12 @@ public class bike_skript : MonoBehaviour
             mc.front_foot_rag.GetComponent<napatie_skript>().mimo_tela == true)
             return;
 
-        float rag_rameno_back_rot = mc.back_leg_upper_rag.transform.eulerAngles.z; //z back leg upper
-        float rag_ruka_back_rot = mc.back_leg_lower_rag.transform.eulerAngles.z; //z back leg lower
-        float rag_rameno_front_rot = mc.front_leg_upper_rag.transform.eulerAngles.z; //z front leg upper
-        float rag_ruka_front_rot = mc.front_leg_lower_rag.transform.eulerAngles.z; //z front leg lower
+        float back_upper_uhol = mc.back_leg_upper_rag.transform.eulerAngles.z; //z back leg upper
+        float back_lower_uhol = mc.back_leg_lower_rag.transform.eulerAngles.z; //z back leg lower
+        float front_upper_uhol = mc.front_leg_upper_rag.transform.eulerAngles.z; //z front leg upper
+        float front_lower_uhol = mc.front_leg_lower_rag.transform.eulerAngles.z; //z front leg lower
 
-        if (Mathf.DeltaAngle(rag_rameno_back_rot, rag_ruka_back_rot) > 0 || Mathf.DeltaAngle(rag_rameno_front_rot, rag_ruka_front_rot) > 0)
+        if (Mathf.DeltaAngle(back_upper_uhol, back_lower_uhol) > 0 || Mathf.DeltaAngle(front_upper_uhol, front_lower_uhol) > 0)
         {
             vysadni_z_biku();
             mc.odpadni = true;
@@ -800,9 +800,9 @@ public class bike_skript : MonoBehaviour
             trvanie_dotyku_ragdoll += Time.deltaTime;
 
             if (trvanie_dotyku_ragdoll > 2 && trvanie_dotyku_ragdoll < 4)
-                koeficient_striedana_smeru = -1; //medzi 2. a 4. sekundou prehodi do druhej strany
+                koeficient_striedania_smeru = -1; //medzi 2. a 4. sekundou prehodi do druhej strany
             else
-                koeficient_striedana_smeru = 1;
+                koeficient_striedania_smeru = 1;
 
             if (trvanie_dotyku_ragdoll > 4f)
                 trvanie_dotyku_ragdoll = 0; //cyklus
@@ -812,7 +812,7 @@ public class bike_skript : MonoBehaviour
             if (posledna_poloha_pri_nedotyku_ragdoll < kostra.transform.position.x)
                 smer = -1;
 
-            smer *= koeficient_striedana_smeru; //striedaj smer
+            smer *= koeficient_striedania_smeru; //striedaj smer
 
             if (kostra_rb.velocity.magnitude < 5) //postrci ho iba ak sa pomaly hybe
                 kostra_rb.AddForce(new Vector3(smer * 2500f, 0, 0));

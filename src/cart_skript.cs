@@ -55,7 +55,7 @@ public class cart_skript : MonoBehaviour
 
 	bool trenie_male = false;
 
-	float koeficient_striedana_smeru = 1f;
+	float koeficient_striedania_smeru = 1f;
 
 	RectTransform pose_btn_vypln;
 	_ovladanie ovladanie;
@@ -236,8 +236,8 @@ public class cart_skript : MonoBehaviour
         {
 			vysadni_z_biku();
 
-			kolo1.GetComponent<Rigidbody>().maxAngularVelocity = max_angular_koleso;
-			kolo2.GetComponent<Rigidbody>().maxAngularVelocity= max_angular_koleso;
+			kolo1.maxAngularVelocity = max_angular_koleso;
+			kolo2.maxAngularVelocity= max_angular_koleso;
         }
 
 		cekuj_aktivnost_jointov();
@@ -260,7 +260,7 @@ public class cart_skript : MonoBehaviour
     {
 		nastav_zvuk_bike();
 
-		float change_speed = 4f;
+		float sila = 4f;
 
        
         if (obsadeny == true)
@@ -273,24 +273,24 @@ public class cart_skript : MonoBehaviour
 
 		if (obsadeny == true && _game.well_done_vybehlo == false && _game.failed_vybehlo == false)
         {
-			move_y = ovladanie.joystick01_vec().x;
-			move_x = ovladanie.joystick01_vec().y;
+			move_x = ovladanie.joystick01_vec().x;
+			move_y = ovladanie.joystick01_vec().y;
 
-			if (move_y == 1f)
+			if (move_x == 1f)
 			{
-				kolo1.AddTorque(Vector3.forward * -50f * change_speed);
-				kolo2.AddTorque(Vector3.forward * -25f * change_speed);
+				kolo1.AddTorque(Vector3.forward * -50f * sila);
+				kolo2.AddTorque(Vector3.forward * -25f * sila);
 			}
 
-			if (move_y == -1f)
+			if (move_x == -1f)
 			{
-				kolo2.AddTorque(Vector3.forward * 30f * change_speed);
-				kolo1.AddTorque(Vector3.forward * 15f * change_speed);
+				kolo2.AddTorque(Vector3.forward * 30f * sila);
+				kolo1.AddTorque(Vector3.forward * 15f * sila);
 			}
 		
 			float current_velocity_x_local = transform.InverseTransformDirection(kostra_rb.velocity).x;
 
-			if(move_y == 0f || (move_y != 0f && move_y * current_velocity_x_local > 5f))
+			if(move_x == 0f || (move_x != 0f && move_x * current_velocity_x_local > 5f))
             {
 				if(trenie_male == false)
                 {
@@ -300,9 +300,9 @@ public class cart_skript : MonoBehaviour
 				}
             }
 
-			if(move_y != 0f && trenie_male == true)
+			if(move_x != 0f && trenie_male == true)
             {
-				if(current_velocity_x_local * move_y < 5f)
+				if(current_velocity_x_local * move_x < 5f)
                 {
 					trenie_male = false;
 					kolo1.GetComponent<Collider>().sharedMaterial.frictionCombine = PhysicMaterialCombine.Maximum;
@@ -314,18 +314,18 @@ public class cart_skript : MonoBehaviour
 
 			kostra_rb.maxAngularVelocity = rotation_speed;
 
-			if (move_x > 0f)
+			if (move_y > 0f)
 			{
 				kostra_rb.angularVelocity = Vector3.forward * -rotation_speed * 1.5f;
 			}
 
-			if (move_x < 0f)
+			if (move_y < 0f)
 			{
 				kostra_rb.angularVelocity = Vector3.forward * rotation_speed;
 			}
 		}
 
-		if(obsadeny == false || move_y == 0f)
+		if(obsadeny == false || move_x == 0f)
         {
 			if (kostra_rb.velocity.magnitude < 10f)
 				pedale.angularVelocity = Vector3.forward * 0f;
@@ -399,12 +399,12 @@ public class cart_skript : MonoBehaviour
 		if (_game.well_done_vybehlo == true || _game.failed_vybehlo == true)
 			aud.mute = true;
 
-		if (move_y == 0f)
+		if (move_x == 0f)
         {
-			float amplitude = Mathf.InverseLerp(0f, 5f, current_speed);
+			float zohladnena_rychlost = Mathf.InverseLerp(0f, 5f, current_speed);
 
-			pitch = Mathf.Lerp(1f, 1.5f, amplitude);
-			vol = Mathf.Lerp(-0.1f, max_volume, amplitude);
+			pitch = Mathf.Lerp(1f, 1.5f, zohladnena_rychlost);
+			vol = Mathf.Lerp(-0.1f, max_volume, zohladnena_rychlost);
 		}
 
 		else
@@ -479,8 +479,8 @@ public class cart_skript : MonoBehaviour
 		if (mc.back_foot_rag.GetComponent<napatie_skript>().mimo_tela == false)
 			back_pedal_joint.SetActive(true);
 
-		kolo1.GetComponent<Rigidbody>().maxAngularVelocity = max_angular_koleso;
-		kolo2.GetComponent<Rigidbody>().maxAngularVelocity = max_angular_koleso;
+		kolo1.maxAngularVelocity = max_angular_koleso;
+		kolo2.maxAngularVelocity = max_angular_koleso;
 
 		LeanTween.delayedCall(0.1f, () =>
 		{
@@ -590,8 +590,8 @@ public class cart_skript : MonoBehaviour
 			moznost_nasadnut = true;
 		});
 
-		kolo1.GetComponent<Rigidbody>().maxAngularVelocity = 0f;
-		kolo2.GetComponent<Rigidbody>().maxAngularVelocity = 0f;
+		kolo1.maxAngularVelocity = 0f;
+		kolo2.maxAngularVelocity = 0f;
 
 
 		if (mc.back_arm_lower_rag.GetComponent<HingeJoint>() != null)
@@ -766,12 +766,12 @@ public class cart_skript : MonoBehaviour
 
 			if(trvanie_dotyku_ragdoll > 2f && trvanie_dotyku_ragdoll < 4f)
             {
-				koeficient_striedana_smeru = -1f;
+				koeficient_striedania_smeru = -1f;
             }
 
 			else
             {
-				koeficient_striedana_smeru = 1f;
+				koeficient_striedania_smeru = 1f;
             }
 
 			if(trvanie_dotyku_ragdoll > 4f)
@@ -784,7 +784,7 @@ public class cart_skript : MonoBehaviour
 			if (posledna_poloha_pri_nedotyku_ragdoll < kostra.transform.position.x)
 				smer = -1f;
 
-			smer *= koeficient_striedana_smeru;
+			smer *= koeficient_striedania_smeru;
 
 			if(kostra_rb.velocity.magnitude < 5f)
 				kostra_rb.AddForce(new Vector3(smer * 2500f, 0f, 0f));

@@ -29,8 +29,8 @@ public class detektor_vozik_dotyk : MonoBehaviour
     // FixedUpdate is called once per physics step
     void FixedUpdate()
     {
-        float x = 1;
-        float y = 2;
+        float min_trvanie_dotyku = 1;
+        float max_trvanie_nedotyku = 2;
 
         if (dotyk)
         {
@@ -43,7 +43,7 @@ public class detektor_vozik_dotyk : MonoBehaviour
             trvanie_dotyku = 0;
         }
 
-        if (trvanie_dotyku > x && !move_controller_script.spadnuty)
+        if (trvanie_dotyku > min_trvanie_dotyku && !move_controller_script.spadnuty)
         {
             if (Input.GetAxis("Horizontal") == 0)
             {
@@ -71,7 +71,7 @@ public class detektor_vozik_dotyk : MonoBehaviour
             }
         }
 
-        if (trvanie_nedotyku > y || move_controller_script.spadnuty)
+        if (trvanie_nedotyku > max_trvanie_nedotyku || move_controller_script.spadnuty)
         {
             kolo1.maxAngularVelocity = 0;
             kolo2.maxAngularVelocity = 0;

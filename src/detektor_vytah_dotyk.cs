@@ -40,11 +40,11 @@ public class detektor_vytah_dotyk : MonoBehaviour
                 dotyk = false;
                 if (dotknute_koleso01 != null)
                 {                    
-                    dotknute_koleso01.GetComponent<Rigidbody>().angularDrag = zaloha_angular_drag;
+                    dotknute_koleso01.angularDrag = zaloha_angular_drag;
                 }
                 if (dotknute_koleso02 != null)
                 {                    
-                    dotknute_koleso02.GetComponent<Rigidbody>().angularDrag = zaloha_angular_drag;
+                    dotknute_koleso02.angularDrag = zaloha_angular_drag;
                 }
                 dotknute_koleso01 = null;
                 dotknute_koleso02 = null;

@@ -57,13 +57,12 @@ nastav_hodnoty();
 vzd = Vector3.Distance(connected_rb.position,rb.position);
 napatie = vzd/vzd_povod;
 
-float ff = 0;
-ff = (int)(Mathf.Abs(napatie*1000));
+float napo = (int)(Mathf.Abs(napatie*1000));
 
 
 
-if (this.name.IndexOf("koleso")==-1 && ff>7000 && Time.time>(cas_nasadnutia+1)){
-print(this.name + " napo:   " + ff);
+if (this.name.IndexOf("koleso")==-1 && napo>7000 && Time.time>(cas_nasadnutia+1)){
+print(this.name + " napo:   " + napo);
 bs.vysadni_z_biku();
 mc.odpadni = true;
 }
@@ -77,9 +76,9 @@ float kompenzacia_mrtviaka=1f;
 if (mc.mrtvy == true){
 kompenzacia_mrtviaka=0.85f;
 }
-if (this.name.IndexOf("koleso")>-1 && ff>1200f*kompenzacia_mrtviaka || this.name.IndexOf("koleso")>-1 && odtrhni_koleso == true){
+if (this.name.IndexOf("koleso")>-1 && napo>1200f*kompenzacia_mrtviaka || this.name.IndexOf("koleso")>-1 && odtrhni_koleso == true){
 if (Time.timeSinceLevelLoad>2){
-print(this.name + " napo:   " + ff);
+print(this.name + " napo:   " + napo);
 
 if (bs.obsadeny == true){
 if (odtrhni_koleso == false){

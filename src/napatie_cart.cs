@@ -70,12 +70,12 @@ public class napatie_cart : MonoBehaviour
             mc.odpadni = true;
         }
 
-        float toleran = 1;
+        float kompenzacia_mrtviaka = 1;
         if (mc.mrtvy)
         {
-            toleran = 0.85f;
+            kompenzacia_mrtviaka = 0.85f;
         }
-        if (name.IndexOf("koleso") > -1 && napo > 1600 * toleran && Time.timeSinceLevelLoad > 2)
+        if (name.IndexOf("koleso") > -1 && napo > 1600 * kompenzacia_mrtviaka && Time.timeSinceLevelLoad > 2)
         {
             print(name + " napo:   " + napo);
             if (bs.obsadeny)

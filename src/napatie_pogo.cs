@@ -71,13 +71,13 @@ public class napatie_pogo : MonoBehaviour
         }
 
 
-        float cislovac = 1f;
+        float kompenzacia_mrtviaka = 1f;
         if (mc.mrtvy==true)
         {
-            cislovac = 0.85f;
+            kompenzacia_mrtviaka = 0.85f;
         }
 
-        if (name.IndexOf("koleso") > -1 && napo > 1200f*cislovac && Time.timeSinceLevelLoad > 2 )
+        if (name.IndexOf("koleso") > -1 && napo > 1200f*kompenzacia_mrtviaka && Time.timeSinceLevelLoad > 2 )
         {
             print(name+" napo:   "+napo);
             if (bs.obsadeny)

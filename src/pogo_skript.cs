@@ -118,7 +118,7 @@ public class pogo_skript : MonoBehaviour
 	/// <summary>
 	/// Either 1 or -1; flips the push direction during the 2–4 s part of each 4 s contact cycle.
 	/// </summary>
-	private float koeficient_striedana_smeru = 1;
+	private float koeficient_striedania_smeru = 1;
 
 	// Use this for initialization
 	void Start ()
@@ -223,25 +223,25 @@ public class pogo_skript : MonoBehaviour
 		//nastavuj polohu bike v zavislosti od toho ci am vpredu/vzadu nejaku postavicku
 		nastav_polohu_bike_pri_dotyku_ragdoll_coll ();
 
-		//ak som lane ukazke sipodu na nasadnutie
+		//aktivuj sipku ak som v blizkosti pogo
 		if (ragdoll_bike_pocet_dotykov == 0 && !obsadeny && !mc.mrtvy && !mc.bike && !bike_rozbity && !sipka_ukazana && !zmrzaceny_pre_bike && Vector2.Distance (mc.torso_trans.transform.position, sedatko_joint.transform.position) < 3)
 		{
 			sipka_ukazana = true;
 			_ovladanie.pose_btn_vyfarbeny = true;
 			LeanTween.alpha (sipka, 1f, 1f);
 
-			//kresli releatne na hernom tlacidle
+			//zvyrazni pose_btn
 			LeanTween.cancel (pose_btn_vypln);
 			LeanTween.alpha (pose_btn_vypln, 0.6f, 0.1f);
 		}
-		//potom co v ani sem dam preč sipku
+		//vypni sipku ak som opustil oblast pogo
 		if (!obsadeny && sipka_ukazana && !mc.bike && Vector2.Distance (mc.torso_trans.transform.position, sedatko_joint.transform.position) > 3)
 		{
 			LeanTween.alpha (sipka, 0f, 1f);
 			sipka_ukazana = false;
 		}
 
-		//ak som bol v dosahu pogo a stlacil som tlacidlo na nasadanie
+		//vypni pose btn ak som opustil oblast pogo
 		if (_ovladanie.pose_btn_vyfarbeny && Vector2.Distance (mc.torso_trans.transform.position, sedatko_joint.transform.position) > 3)
 		{
 			_ovladanie.pose_btn_vyfarbeny = false;
@@ -252,8 +252,7 @@ public class pogo_skript : MonoBehaviour
 		//ked zmacknem pose button a nie som nasadnuty tak sa nasadim
 		if (!obsadeny && !mc.bike && !mc.mrtvy && !_game.well_done_vybehlo && !_game.failed_vybehlo && moznost_nasadnut && ovladanie.pose_down && _ovladanie.pose_btn_vyfarbeny && Vector2.Distance (mc.torso_trans.transform.position, sedatko_joint.transform.position) < 3)
 		{
-			// Consumed here so the dismount branch below does not see the same press in this
-			// frame.
+			// Consumed here so the same press does not start the mount again in a later frame.
 			ovladanie.pose_down = false;
 
 			//ak niekto je vpredu alebo vzadu pri poste
@@ -384,7 +383,7 @@ public class pogo_skript : MonoBehaviour
 
 		}
 
-		//ak sa pande zmrazia ruky ci nohy na stlpiku a je v tahu tak kick bud z biku
+		//ak su obe nohy alebo obe ruky mimo tela, panko nemoze na pogo
 		if (!zmrzaceny_pre_bike)
 		{
 			if ((mc.back_foot_rag.GetComponent<napatie_skript> ().mimo_tela && mc.front_foot_rag.GetComponent<napatie_skript> ().mimo_tela) || (mc.back_hand_rag.GetComponent<napatie_skript> ().mimo_tela && mc.front_hand_rag.GetComponent<napatie_skript> ().mimo_tela))
@@ -414,7 +413,7 @@ public class pogo_skript : MonoBehaviour
 		}
 		uhol_bike = rotacia;
 
-		//ked zivot panda = 0 tak cupnem
+		//ak torso nema zivot, panko je mrtvy
 		if (obsadeny && mc.torso_zivot <= 0)
 		{
 			mc.mrtvy = true;
@@ -445,11 +444,11 @@ public class pogo_skript : MonoBehaviour
 		// InverseLerp with the ends reversed gives 1 at the takeoff height and 0 at the target,
 		// clamped. With a 2.625 rise and takeoff at y = 0, y = 1.3125 gives 0.5, so 0.95 after the
 		// +0.45 below.
-		float onejumphight = Mathf.InverseLerp (poloha_odrazenia + vyska_skoku, poloha_odrazenia, kostra_rb.position.y);
-		onejumphight += 0.45f;
+		float nasobok_skoku = Mathf.InverseLerp (poloha_odrazenia + vyska_skoku, poloha_odrazenia, kostra_rb.position.y);
+		nasobok_skoku += 0.45f;
 
 		//ak dosiahol nastavenu polohu bodu, ukonči kladnu hodnotu y v kosti, ale ak rychlost y je mensia ako 0 tak prestan
-		if ((kolo2.position.y >= poloha_odrazenia + vyska_skoku && !dosiahol_max_odrazenie) || kostra_rb.velocity.y < 0.2f && (onejumphight < 1.4f || trvanie_skoku > 1f))
+		if ((kolo2.position.y >= poloha_odrazenia + vyska_skoku && !dosiahol_max_odrazenie) || kostra_rb.velocity.y < 0.2f && (nasobok_skoku < 1.4f || trvanie_skoku > 1f))
 		{
 			dosiahol_max_odrazenie = true;
 		}
@@ -457,8 +456,8 @@ public class pogo_skript : MonoBehaviour
 		//ak skaceme
 		if (skok && !dosiahol_max_odrazenie)
 		{
-			//one jump hight
-			kostra_rb.velocity = (Vector2.up * 8) * onejumphight;
+			//rychlost skoku
+			kostra_rb.velocity = (Vector2.up * 8) * nasobok_skoku;
 		}
 
 		//ak som vo vzduchu
@@ -616,7 +615,7 @@ public class pogo_skript : MonoBehaviour
 		nastav_kameru_bike (false);
 
 		obsadeny = false;
-		//vynulujem prepocitanie
+		//prepocitanie rotácie na -180 az 180
 		float rotacia = kostra.transform.rotation.eulerAngles.z;
 
 		if (rotacia > 180)
@@ -671,7 +670,7 @@ public class pogo_skript : MonoBehaviour
 			mc.cap.center = new Vector3 (0, -1.88f, 0);
 			move_controller_script.facing_right = true;
 
-			//nastav rotaciu capca zaokruhlenim hodnoty na 0 alebo 180
+			//ak je naklon pod 90 stupnov, vyrovnaj capsule na 0
 			if (Mathf.Abs (rotacia) < 90)
 			{
 				mc.cap.transform.rotation = Quaternion.Euler (0, 0, 0);
@@ -834,7 +833,7 @@ public class pogo_skript : MonoBehaviour
 
 	private void nastav_povodnu_polohu_jointov ()
 	{
-		//dočasne vypnem skripty Znovanastavenia connected body v configurable jointe, pretoze ho potrebujem znova nastavit na poziciu odtialto aku som ulozil
+		//dočasne zapnem automaticke nastavenie connected anchor v configurable jointe, pretoze ho potrebujem znova nastavit na poziciu, ktoru som ulozil
 		front_riaditko_joint.GetComponent<ConfigurableJoint> ().autoConfigureConnectedAnchor = true;
 		back_riaditko_joint.GetComponent<ConfigurableJoint> ().autoConfigureConnectedAnchor = true;
 		sedatko_joint.GetComponent<ConfigurableJoint> ().autoConfigureConnectedAnchor = true;
@@ -849,7 +848,7 @@ public class pogo_skript : MonoBehaviour
 		front_pedal_joint.transform.localPosition = front_pedal_joint.GetComponent<napatie_pogo> ().povodna_poloha;
 		back_pedal_joint.transform.localPosition = back_pedal_joint.GetComponent<napatie_pogo> ().povodna_poloha;
 
-		//znovuzapnem skripty Znovanastavenia connected body v configurable jointe, pretoze ho potrebujem znova nastavit na poziciu odtialto aku som ulozil
+		//znova vypnem automaticke nastavenie connected anchor v configurable jointe
 		front_riaditko_joint.GetComponent<ConfigurableJoint> ().autoConfigureConnectedAnchor = false;
 		back_riaditko_joint.GetComponent<ConfigurableJoint> ().autoConfigureConnectedAnchor = false;
 		sedatko_joint.GetComponent<ConfigurableJoint> ().autoConfigureConnectedAnchor = false;
@@ -975,11 +974,11 @@ public class pogo_skript : MonoBehaviour
 			// timer is not reset when contact ends, so a new contact resumes mid-cycle.
 			if (trvanie_dotyku_ragdoll > 2f && trvanie_dotyku_ragdoll < 4f)
 			{
-				koeficient_striedana_smeru = -1f;
+				koeficient_striedania_smeru = -1f;
 			}
 			else
 			{
-				koeficient_striedana_smeru = 1f;
+				koeficient_striedania_smeru = 1f;
 			}
 
 			if (trvanie_dotyku_ragdoll > 4f)
@@ -997,7 +996,7 @@ public class pogo_skript : MonoBehaviour
 				direction = -1;
 			}
 
-			direction *= koeficient_striedana_smeru;
+			direction *= koeficient_striedania_smeru;
 
 			// Force of 2500 along x, applied only while the stick moves slower than 5.
 			if (kostra_rb.velocity.magnitude < 5)

@@ -54,7 +54,7 @@ public class segway_skript : MonoBehaviour
     private float uhol_bike;
     private bool trenie_male = false;
     private RectTransform pose_btn_vypln;
-    float koeficient_striedana_smeru = 1;
+    float koeficient_striedania_smeru = 1;
     private _ovladanie ovladanie;
     private bool moznost_nasadnut = true;
     private float posledna_poloha_pri_nedotyku_ragdoll = 0;
@@ -86,11 +86,11 @@ public class segway_skript : MonoBehaviour
 
         torso = panko.transform.Find("ragdoll_panko/torso").GetComponent<Rigidbody>();
 
-        Vector3 front_foot_posunute = front_foot.transform.position;
-        Vector3 back_foot_posunute = back_foot.transform.position;
-        Vector3 front_hand_posunute = front_hand.transform.position;
-        Vector3 back_hand_posunute = back_hand.transform.position;
-        Vector3 torso_posunute = torso.transform.position;
+        Vector3 pozicia_front_foot = front_foot.transform.position;
+        Vector3 pozicia_back_foot = back_foot.transform.position;
+        Vector3 pozicia_front_hand = front_hand.transform.position;
+        Vector3 pozicia_back_hand = back_hand.transform.position;
+        Vector3 pozicia_torso = torso.transform.position;
 
         front_hand.transform.position = front_riaditko_joint.transform.position;
         back_hand.transform.position = back_riaditko_joint.transform.position;
@@ -98,11 +98,11 @@ public class segway_skript : MonoBehaviour
         back_foot.transform.position = back_pedal_joint.transform.position;
         torso.transform.position = sedatko_joint.transform.position;
 
-        front_hand.transform.position = front_hand_posunute;
-        back_hand.transform.position = back_hand_posunute;
-        front_foot.transform.position = front_foot_posunute;
-        back_foot.transform.position = back_foot_posunute;
-        torso.transform.position = torso_posunute;
+        front_hand.transform.position = pozicia_front_hand;
+        back_hand.transform.position = pozicia_back_hand;
+        front_foot.transform.position = pozicia_front_foot;
+        back_foot.transform.position = pozicia_back_foot;
+        torso.transform.position = pozicia_torso;
 
         front_riaditko_joint.SetActive(false);
         back_riaditko_joint.SetActive(false);
@@ -227,7 +227,7 @@ public class segway_skript : MonoBehaviour
         if (obsadeny && mc.mrtvy)
         {
             vysadni_z_biku();
-            kolo2.GetComponent<Rigidbody>().maxAngularVelocity = max_angular_koleso;
+            kolo2.maxAngularVelocity = max_angular_koleso;
         }
 
 
@@ -392,7 +392,7 @@ public class segway_skript : MonoBehaviour
 
     private void nastav_zvuk_bike()
     {
-        float upper_pitch = 0.5F;
+        float max_volume = 0.5F;
         current_speed = kostra_rb.velocity.magnitude;
 
         aud.mute = !obsadeny;
@@ -404,7 +404,7 @@ public class segway_skript : MonoBehaviour
         float zohladnena_rychlost = Mathf.InverseLerp(1, 5, current_speed);
 
         pitch = Mathf.Lerp(0.2F, 0.3F, zohladnena_rychlost);
-        vol = Mathf.Lerp(-0.1F, upper_pitch, zohladnena_rychlost);
+        vol = Mathf.Lerp(-0.1F, max_volume, zohladnena_rychlost);
 
         aud.pitch = pitch;
         aud.volume = vol;
@@ -501,14 +501,14 @@ public class segway_skript : MonoBehaviour
         obsadeny = false;
 
         //pozri sa, ci je bajk naklonena viac nez o 90 stupnov, a uprav facing
-        float uhol_bike = kostra.transform.rotation.eulerAngles.z;
-        if (uhol_bike > 180)
+        float uhol_z = kostra.transform.rotation.eulerAngles.z;
+        if (uhol_z > 180)
         {
-            uhol_bike = uhol_bike - 360;
+            uhol_z = uhol_z - 360;
         }
-        if (uhol_bike < -180)
+        if (uhol_z < -180)
         {
-            uhol_bike = uhol_bike + 360;
+            uhol_z = uhol_z + 360;
         }
 
         LeanTween.cancel(ragdoll_panko.gameObject);
@@ -539,7 +539,7 @@ public class segway_skript : MonoBehaviour
             mc.cap.center = new Vector3(0, -1.88F, 0);
             move_controller_script.facing_right = true;
 
-            if (Mathf.Abs(uhol_bike) < 90)
+            if (Mathf.Abs(uhol_z) < 90)
             {
                 mc.cap.transform.rotation = Quaternion.Euler(0, 0, 0);
             }
@@ -793,10 +793,10 @@ public class segway_skript : MonoBehaviour
             trvanie_dotyku_ragdoll += Time.deltaTime;
             if(trvanie_dotyku_ragdoll > 2 && trvanie_dotyku_ragdoll < 4)
             {
-                koeficient_striedana_smeru = -1;
+                koeficient_striedania_smeru = -1;
             }else
             {
-                koeficient_striedana_smeru = 1;
+                koeficient_striedania_smeru = 1;
             }
             if(trvanie_dotyku_ragdoll > 4)
             {
@@ -808,7 +808,7 @@ public class segway_skript : MonoBehaviour
                 //napravo
                 smer = -1;
             }
-            smer = smer * koeficient_striedana_smeru;
+            smer = smer * koeficient_striedania_smeru;
             if(kostra_rb.velocity.magnitude < 5)
             {
                 kostra_rb.AddForce(new Vector3(smer * 2500, 0, 0));

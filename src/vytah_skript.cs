@@ -44,9 +44,9 @@ public class vytah_skript : MonoBehaviour
 
     private void OnCollisionEnter(Collision collision)
     {
-        foreach (ContactPoint i in collision.contacts)
+        foreach (ContactPoint kontakt in collision.contacts)
         {
-            if (i.otherCollider.name.IndexOf("zastavovac_vytahu") > -1 && buchnutie_dorazu_mozne)
+            if (kontakt.otherCollider.name.IndexOf("zastavovac_vytahu") > -1 && buchnutie_dorazu_mozne)
             {
                 buchnutie_dorazu_mozne = false;
                 transform.Find("gramec").GetComponent<PlaySound>().zahraj_shot("elevator_stop");
