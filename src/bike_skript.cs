@@ -47,11 +47,11 @@ public class bike_skript : MonoBehaviour
     private TextMeshPro press_space; //napis 'press space'
     private bool sipka_ukazana = false; //sipka je prave ukazana
     public bool obsadeny = false; //ak som nasadol na bike, toto je true
-    private Transform front_pedal_bod; //pozicia pre pano prednej nohy, ked sedi na bike
-    private Transform back_pedal_bod; //pozicia pre pano zadnej nohy, ked sedi na bike
+    private Transform front_pedal_bod; //pozicia pre panko prednej nohy, ked sedi na bike
+    private Transform back_pedal_bod; //pozicia pre panko zadnej nohy, ked sedi na bike
     private bool zmrzaceny_pre_bike = false; //ked su obe ruky/nohy mimo tela, panko nemoze na bike vobec nasadnut
     [HideInInspector]
-    public bool bike_rozbity = false; //na zaklade skalability chodidla
+    public bool bike_rozbity = false; //rozbity bike sa neda nasadnut
     public float current_speed = 0; //aktualna rychlost bike, pouziva sa na aj na normovanie zvuku
     /// <summary>
     /// zvuky
@@ -62,7 +62,7 @@ public class bike_skript : MonoBehaviour
     private bool trenie_male = false;
     private int ragdoll_bike_pocet_dotykov = 0; //pocet objektov s ktorymi je ragdoll_bike v kontakte
     private ragdoll_bike_collider_dotyk ragdoll_bike_collider_dotyk; //skript na ragdoll_bike_collider, pocita dotyky
-    private float uhol_bike = 0; //stupne gramca
+    private float uhol_bike = 0; //uhol kostry v stupnoch, -180 az 180
     private RectTransform pose_btn_vypln; //referencia na RectTransform of pose_btn_vypln
     private _ovladanie ovladanie; //odkaz na objekt na canvas
     private ParticleSystem particles_pose; //odkaz na particles_pose
@@ -134,7 +134,7 @@ public class bike_skript : MonoBehaviour
         sipka = kostra.transform.Find("sipka/sipka01").gameObject;
         LeanTween.alpha(sipka, 0, 0); //vypni sipku
         press_space = kostra.transform.Find("sipka/sipka01/press_space").GetComponent<TextMeshPro>();
-        press_space.alpha = 0; //vypni sipku
+        press_space.alpha = 0; //vypni napis press space
 
         front_pedal_bod = pedale.transform.Find("front_pedal/bod");
         back_pedal_bod = pedale.transform.Find("back_pedal/bod");
@@ -408,7 +408,7 @@ public class bike_skript : MonoBehaviour
     private void nastav_zvuk_bike()
     {
         float hlasitost = 0.35f;
-        current_speed = kostra_rb.velocity.magnitude; //rychlost dopredu
+        current_speed = kostra_rb.velocity.magnitude; //celkova rychlost
 
         //vypni zvuk ak nie je obsadeny
         aud.mute = !obsadeny;
