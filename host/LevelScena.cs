@@ -14,10 +14,10 @@ public static class LevelScena
 	{
 		Camera cam = Sceny.Kamera();
 		_game game = cam.gameObject.AddComponent<_game>();
-		Awesome2DCamera a2 = cam.gameObject.AddComponent<Awesome2DCamera>();
-		a2.offset = new Vector3(0, 1, 0);
-		a2.velkost = 7;
-		cam.orthographicSize = a2.velkost;
+		Awesome2DCamera awe = cam.gameObject.AddComponent<Awesome2DCamera>();
+		awe.offset = new Vector3(0, 1, 0);
+		awe.velkost = 7;
+		cam.orthographicSize = awe.velkost;
 		EngineHost.Prefab("panko", Panko.Postav);
 
 		// sub-level n: outline at x 20(n-1), border at 20n-5 (and -5), flag at 20n-8; listed out of order

@@ -103,9 +103,8 @@ public static class MenuScena
 		Sceny.Tlacidlo("right_btn", levs, snap.dalsia_strana);
 		for (int i = 1; i <= PocetLevelov; i++)
 		{
-			GameObject b = Sceny.Ui("lev" + i.ToString("000"), btns, (i - 1) / 7 * 1600 + ((i - 1) % 7 - 3) * 200, 0, typeof(Image), typeof(Button), typeof(zmen_kurzor));
-			GameObject tlacidlo = b;
-			b.GetComponent<Button>().onClick.AddListener(() => m.lev_btn_click(tlacidlo));
+			GameObject b = Sceny.Ui("lev" + i.ToString("000"), btns, (i - 1) / 7 * snap.sirka_strany + ((i - 1) % 7 - 3) * 200, 0, typeof(Image), typeof(Button), typeof(zmen_kurzor));
+			b.GetComponent<Button>().onClick.AddListener(() => m.lev_btn_click(b));
 			Sceny.Ui("zamok", b.transform, 0, 0, typeof(Image));
 			if (i % 7 == 0)
 			{

@@ -1,6 +1,7 @@
 // The host surface of the engine stand-in: what Unity's player does around the scripts and that no
 // script can ask for. The host program (and the tests) step frames, set input, register scenes
-// and Resources, send contacts, and start the player anew. Nothing else is added to Unity's API.
+// and Resources, send contacts, and start the player anew. Beyond this, Unity's types only gain a
+// few read-backs: Animator.MaSpustac, AudioSource.pocetJednorazovych, Animation.prehrava.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;

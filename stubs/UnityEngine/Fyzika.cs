@@ -246,26 +246,26 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		internal Collider k;
-		internal float d;
-		internal Vector3 b;
-		public Collider collider { get { return k; } }
-		public Transform transform { get { return k != null ? k.transform : null; } }
-		public Rigidbody rigidbody { get { return k != null ? k.attachedRigidbody : null; } }
-		public float distance { get { return d; } }
-		public Vector3 point { get { return b; } }
+		internal Collider kolider;
+		internal float vzdialenost;
+		internal Vector3 bod;
+		public Collider collider { get { return kolider; } }
+		public Transform transform { get { return kolider != null ? kolider.transform : null; } }
+		public Rigidbody rigidbody { get { return kolider != null ? kolider.attachedRigidbody : null; } }
+		public float distance { get { return vzdialenost; } }
+		public Vector3 point { get { return bod; } }
 	}
 
 	public struct RaycastHit2D
 	{
-		internal Collider2D k;
-		internal float d;
-		internal Vector2 b;
-		public Collider2D collider { get { return k; } }
-		public Transform transform { get { return k != null ? k.transform : null; } }
-		public float distance { get { return d; } }
-		public Vector2 point { get { return b; } }
-		public static implicit operator bool(RaycastHit2D h) { return h.k != null; }
+		internal Collider2D kolider;
+		internal float vzdialenost;
+		internal Vector2 bod;
+		public Collider2D collider { get { return kolider; } }
+		public Transform transform { get { return kolider != null ? kolider.transform : null; } }
+		public float distance { get { return vzdialenost; } }
+		public Vector2 point { get { return bod; } }
+		public static implicit operator bool(RaycastHit2D h) { return h.kolider != null; }
 	}
 
 	public static class Physics
@@ -286,9 +286,9 @@ namespace UnityEngine
 			foreach (Collider c in Object.FindObjectsOfType<Collider>())
 			{
 				float d;
-				if (c.enabled && c.bounds.IntersectRay(ray, out d) && d <= maxDistance) v.Add(new RaycastHit { k = c, d = d, b = ray.GetPoint(d) });
+				if (c.enabled && c.bounds.IntersectRay(ray, out d) && d <= maxDistance) v.Add(new RaycastHit { kolider = c, vzdialenost = d, bod = ray.GetPoint(d) });
 			}
-			v.Sort((a, b) => a.d.CompareTo(b.d));
+			v.Sort((a, b) => a.vzdialenost.CompareTo(b.vzdialenost));
 			return v.ToArray();
 		}
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity); }
@@ -312,16 +312,16 @@ namespace UnityEngine
 			{
 				if (direction.sqrMagnitude < 1e-12f)
 				{
-					if (c.OverlapPoint(origin)) v.Add(new RaycastHit2D { k = c, d = 0, b = origin });
+					if (c.OverlapPoint(origin)) v.Add(new RaycastHit2D { kolider = c, vzdialenost = 0, bod = origin });
 					continue;
 				}
 				Bounds b = c.bounds;
 				b.extents = new Vector3(b.extents.x, b.extents.y, 1);
 				float d;
 				if (b.IntersectRay(new Ray(new Vector3(origin.x, origin.y, b.center.z), direction), out d) && d <= distance)
-					v.Add(new RaycastHit2D { k = c, d = d, b = origin + direction.normalized * d });
+					v.Add(new RaycastHit2D { kolider = c, vzdialenost = d, bod = origin + direction.normalized * d });
 			}
-			v.Sort((a, b) => a.d.CompareTo(b.d));
+			v.Sort((a, b) => a.vzdialenost.CompareTo(b.vzdialenost));
 			return v.ToArray();
 		}
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity)

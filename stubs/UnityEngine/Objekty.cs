@@ -66,7 +66,7 @@ namespace UnityEngine
 			{
 				if (!go.activeInHierarchy) continue;
 				if (go is T) v.Add(go as T);
-				foreach (Component c in go.komponenty) if (c is T && (!(c is Behaviour) || ((Behaviour)(object)c).enabled)) v.Add(c as T);
+				foreach (Component c in go.komponenty) if (c is T && (!(c is Behaviour) || ((Behaviour)c).enabled)) v.Add(c as T);
 			}
 			return v.ToArray();
 		}

@@ -129,7 +129,7 @@ namespace UnityEngine
 		}
 	}
 
-	// Kept in one text file: a line a key, "i|f|s <tab> key <tab> value" with \t, \n and \\ escaped.
+	// Kept in one text file: a line a key, "i|f|s <tab> key <tab> value" with \\, \t, \n and \r escaped.
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> data;

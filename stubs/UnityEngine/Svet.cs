@@ -64,9 +64,9 @@ namespace UnityEngine
 							MonoBehaviour m = c as MonoBehaviour;
 							if (m == null || m.znicene) continue;
 							if (akt && !m.prebudeny) { m.prebudeny = true; Volaj(m, "Awake"); }
-							bool ma = go.activeInHierarchy && m.enabled && m.prebudeny && !m.znicene;
-							if (ma && !m.zapnuty) { m.zapnuty = true; Volaj(m, "OnEnable"); }
-							else if (!ma && m.zapnuty)
+							bool maBytZapnuty = go.activeInHierarchy && m.enabled && m.prebudeny && !m.znicene;
+							if (maBytZapnuty && !m.zapnuty) { m.zapnuty = true; Volaj(m, "OnEnable"); }
+							else if (!maBytZapnuty && m.zapnuty)
 							{
 								m.zapnuty = false;
 								Volaj(m, "OnDisable");
@@ -131,7 +131,7 @@ namespace UnityEngine
 			return nasiel;
 		}
 
-		static List<MonoBehaviour> Bezne()
+		static List<MonoBehaviour> Zapnute()
 		{
 			List<MonoBehaviour> v = new List<MonoBehaviour>();
 			foreach (GameObject go in objekty.ToArray())
@@ -145,7 +145,7 @@ namespace UnityEngine
 
 		static void Pas(string meno, bool ibaSpustene)
 		{
-			foreach (MonoBehaviour m in Bezne())
+			foreach (MonoBehaviour m in Zapnute())
 			{
 				if (m.znicene || !m.zapnuty) continue;
 				if (!ibaSpustene) { if (!m.spusteny) { m.spusteny = true; Volaj(m, "Start"); } }
@@ -318,7 +318,7 @@ namespace UnityEngine
 		{
 			Component komp = original as Component;
 			GameObject vzor = komp != null ? komp.gameObject : original as GameObject;
-			if (vzor == null) { Object kopia = original.KopiaPamate(); return kopia; }
+			if (vzor == null) return original.KopiaPamate();
 			Dictionary<Object, Object> mapa = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			bool mimo = mimoSveta;
 			stavba++;
@@ -340,7 +340,7 @@ namespace UnityEngine
 			}
 			finally { stavba--; mimoSveta = mimo; }
 			Zosynchronizuj();
-			return komp != null ? (Object)mapa[komp] : novy;
+			return komp != null ? mapa[komp] : novy;
 		}
 
 		static GameObject KlonujStrom(GameObject z, Dictionary<Object, Object> mapa)

@@ -110,13 +110,13 @@ namespace UnityEngine
 	{
 		public float speed = 1f;
 		string stav, dalsi;
-		float odStavu;
+		float normalizovanyCas;
 		readonly HashSet<string> spustace = new HashSet<string>();
 		readonly Dictionary<string, float> cisla = new Dictionary<string, float>();
 		public void Play(string state) { Play(state, 0, 0); }
 		public void Play(string state, int layer) { Play(state, layer, 0); }
-		public void Play(string state, int layer, float normalizedTime) { stav = state; dalsi = null; odStavu = normalizedTime; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { meno = stav, cas = odStavu }; }
+		public void Play(string state, int layer, float normalizedTime) { stav = state; dalsi = null; normalizovanyCas = normalizedTime; }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { meno = stav, cas = normalizovanyCas }; }
 		public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) { return new AnimatorStateInfo { meno = dalsi }; }
 		public bool IsInTransition(int layer) { return dalsi != null; }
 		public void SetTrigger(string n) { spustace.Add(n); }
