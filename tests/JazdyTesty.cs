@@ -218,7 +218,7 @@ public class JazdyTesty : LevelZaklad
 	}
 
 	// off the bike on death, a head on the ground, a leg bent back, both feet torn off, and a blow to
-	// the head ("uder": the slip of bike_skript, whose last head life started at 0)
+	// the head ("uder": the last head life of bike_skript starts at 100)
 	[Theory]
 	[InlineData("smrt")]
 	[InlineData("hlava")]
@@ -313,7 +313,7 @@ public class JazdyTesty : LevelZaklad
 		Assert.Equal(0f, rb[3].maxAngularVelocity);
 	}
 
-	// slip: the front foot is pulled by its own distance from the middle, not the back foot's
+	// the front foot is pulled by its own distance from the middle, not the back foot's
 	[Fact]
 	public void L9_vozik_tahne_predne_chodidlo_podla_neho()
 	{
@@ -322,7 +322,7 @@ public class JazdyTesty : LevelZaklad
 		Assert.Equal((x - rb[2].position.x) / (x - rb[1].position.x), (rb[2].velocity.x * rb[2].mass) / (rb[1].velocity.x * rb[1].mass), 3);
 	}
 
-	// slip: an empty pogo stick lying tilted past 40° is not pushed off what blocks its seat
+	// an empty pogo stick lying tilted past 40° is not pushed off what blocks its seat
 	[Fact]
 	public void L9_naklonene_pogo_sa_neodtlaca()
 	{

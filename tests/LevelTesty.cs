@@ -216,7 +216,7 @@ public class LevelTesty : LevelZaklad
 		Assert.Equal(mrtvy, Camera.main.GetComponent<Awesome2DCamera>().target == null);
 	}
 
-	// slip: after a short fall ends in panko01_pustenie the legs come back once, 0.8 s later
+	// after a short fall ends in panko01_pustenie the legs come back once, 0.8 s later
 	[Fact]
 	public void L5_po_pusteni_vrati_nohy()
 	{

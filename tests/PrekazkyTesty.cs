@@ -89,7 +89,7 @@ public class PrekazkyTesty : LevelZaklad
 		Assert.Empty(EngineHost.Chyby);
 	}
 
-	// slip: the torso (no napatie_skript) loses ubytok_zivota per hit, it is not set to -ubytok_zivota
+	// the torso (no napatie_skript) loses ubytok_zivota per hit, it is not set to -ubytok_zivota
 	[Fact]
 	public void L8_kolizia_ubytok_zivota_z_torsa()
 	{
@@ -101,7 +101,7 @@ public class PrekazkyTesty : LevelZaklad
 		Assert.False(mc.mrtvy);
 	}
 
-	// the pendulum's hammer near rest neither hurts nor flings (slip: the fling had no speed gate); the
+	// the pendulum's hammer near rest neither hurts nor flings (the fling is gated by speed); the
 	// nails, without a body, always hurt
 	[Theory]
 	[InlineData("kyvadlo", 100f, 0f)]
@@ -212,7 +212,7 @@ public class PrekazkyTesty : LevelZaklad
 		Assert.True(dd.je_drteny);
 		Assert.False(Np("front_leg_lower").mimo_tela);
 		EngineHost.Bez(0.5f);
-		Assert.True(Np("front_leg_lower").mimo_tela); // slip: the capsule's centre tested in world space
+		Assert.True(Np("front_leg_lower").mimo_tela); // the capsule's centre tested in world space
 		Assert.Contains("je_drteny front_leg_lower", log);
 
 		// the crusher goes up: the next check lets the leg go
