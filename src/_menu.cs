@@ -4,8 +4,9 @@
  * and starts levels. Progress is held in public static fields and arrays, so it lives on across
  * scene loads, and uloz_hru writes it back. Start finds the UI objects by name; 0.1 s later it
  * begins loading "_scene_medzi" in the background with activation held back, and loads or seeds
- * the save and fills the totals. Picking a level stores the target scene name in scena_po_medziscene,
- * and spusti_nacitanu_scenu fades a cover to opaque before it releases the held scene.
+ * the save and fills the totals. Picking a level stores the target scene name in
+ * scena_po_medziscene, and spusti_nacitanu_scenu fades a cover to opaque before it releases the
+ * held scene.
  */
 using System.Collections;
 using System.Collections.Generic;
